@@ -1,0 +1,34 @@
+using System;
+using NUnit.Framework;
+using System.IO;
+using FileSystem;
+
+namespace FileSystem
+{
+	[TestFixture]
+	public class DeleteDirTest
+	{
+		[Test]
+		public void Execute()
+		{
+			// Validate Source 
+			Assertion.Assert("DirExists", Directory.Exists(@"C:\Testing\TestFolder2"));
+
+			DeleteDir utils = new DeleteDir();
+			utils.SetParamValue("DirPath",@"C:\Testing\TestFolder2");
+			// Execute
+			utils.Execute(Logger.GetInstance());
+
+			// Validate
+			Assertion.AssertEquals("DirDeleted", false, Directory.Exists(@"C:\Testing\TestFolder2"));
+		}
+
+		[Test]
+		[ExpectedException(typeof(ArgumentOutOfRangeException))]
+		public void BadParameter()
+		{
+			DeleteDir utils = new DeleteDir();
+			utils.SetParamValue("badparam", "bad value");
+		}
+	}
+}

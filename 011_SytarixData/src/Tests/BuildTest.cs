@@ -1,0 +1,71 @@
+using System;
+
+using NUnit;
+using NUnit.Framework;
+
+namespace Sytarix.Data.Tests
+{
+	/// <summary>
+	/// The second test reads the file the first one writes, so it depends on run order and on being
+	/// able to write to the drive root.
+	/// </summary>
+	[TestFixture]
+	public class BuildTest
+	{
+		[Test]
+		public void CreateBuildFromScratch()
+		{
+			Build b = new Build();
+			b.Version.Major = 1;
+			b.Version.Minor = 6;
+			b.Version.Revision = 5;
+			b.Version.Build = 122;
+			b.Version.AutoIncrement = true;
+			b.Version.IncrementField = VersionField.Build;
+			b.Version.Timing = IncrementTiming.Before;
+			
+			b.Variables.Add("varname1", "varvalue1");
+			b.Variables.Add("varname2", "varvalue2");
+			
+			Instruction i = new Instruction();
+			// The library name is written into Command here and Library stays null.
+			i.Command = "Utils.Lookup";
+			i.DisplayName = "looking something up";
+			i.IgnoreFail = false;
+			i.Parameters.Add("thing1", "value1");
+			b.BuildInstructions.Add(i);
+			
+			Instruction r = new Instruction();
+			r.Command = "This.Rollback";
+			r.DisplayName = "doing something else";
+			r.Parameters.Add("thing2", "value2");
+			b.RollbackInstructions.Add(r);
+			
+			Instruction c = new Instruction();
+			c.Command = "Environment.DeleteTempDir";
+			c.DisplayName = "cleaning something up";
+			b.CleanupInstructions.Add(c);
+			
+			// Writes to a fixed path that CreateBuildFromFile reads back.
+			b.Save("c:\\testunit.xml");
+		}
+		
+		[Test]
+		public void CreateBuildFromFile()
+		{
+			Build b = new Build("c:\\testunit.xml");
+			
+			Assertion.AssertEquals(1, b.Version.Major);
+			Assertion.AssertEquals(6, b.Version.Minor);
+			Assertion.AssertEquals(5, b.Version.Revision);
+			Assertion.AssertEquals(122, b.Version.Build);
+			
+			Assertion.AssertEquals("varvalue1", b.Variables["varname1"]);
+			Assertion.AssertEquals("varvalue2", b.Variables["varname2"]);
+			
+			Assertion.AssertEquals("Utils.Lookup", b.BuildInstructions[0].Command);
+			Assertion.AssertEquals("This.Rollback", b.RollbackInstructions[0].Command);
+			Assertion.AssertEquals("Environment.DeleteTempDir", b.CleanupInstructions[0].Command);
+		}
+	}
+}

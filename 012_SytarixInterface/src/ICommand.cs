@@ -1,0 +1,55 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+
+namespace Sytarix.Interface
+{
+	#region ParamString Converter
+	/// <summary>
+	/// FromString should accept what ToString produces so values survive a save and load.
+	/// </summary>
+	public interface IParamStringConverter
+	{
+		string ToString(object o);
+		object FromString(string s);
+	}
+
+    public interface ICustomParamServer
+    {
+        ICustomEditor GetCustomParamEditor(string name);
+    }
+
+	public interface IChoiceListRetriever
+	{
+			string[] GetChoiceList(string name);
+	}
+	#endregion
+	public interface ILogWriter
+	{
+		void WriteLine(string line);
+		void Write(string data);
+		void Write(Exception exception);
+		void WriteLine();
+	}
+
+	public interface ICommand
+	{
+		string Name { get; }
+		string Description { get; }
+		ICollection ParameterDefs { get; }
+		void Execute(ILogWriter writer);
+		/// <summary>
+		/// Values arrive as strings keyed by parameter name.
+		/// </summary>
+		void SetParamValue(string name, string value);
+		void Clear();
+	}
+    public interface ICustomEditor
+    {
+        /// <summary>
+        /// GetResult is meaningful only after Display returns a positive result.
+        /// </summary>
+        DialogResult Display();
+        object GetResult();
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing.Drawing2D;
+using System.Resources;
+using System.Windows.Forms;
+namespace Sytarix.UI.BuildEditor 
+{
+	public class NamedComboBoxItem
+	{
+		public string Name = "";
+		public string Description = "";
+
+		protected NamedComboBoxItem(string name, string description)
+		{
+			this.Name = name;
+			this.Description = description;
+		}
+
+		public override string ToString()
+		{
+			return this.Name;
+		}
+	}
+
+	public class LibraryItem		: Sytarix.UI.BuildEditor.NamedComboBoxItem
+	{
+		public CommandItem[] Commands
+		{
+			get
+			{
+				if(mCommands == null)
+				{
+					mCommands = new ArrayList();
+					if(this.Filename.EndsWith(".vmf"))
+					{
+							System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+							doc.Load( this.Filename );
+							foreach(System.Xml.XmlNode node in doc.SelectNodes("//command") )
+									mCommands.Add(new CommandItem(this, new Sytarix.Macro.Command(node)));
+					}
+					else
+					{
+							System.Reflection.Assembly asm = System.Reflection.Assembly.LoadFrom(Filename);
+							Type[] exported = asm.GetExportedTypes();
+							
+							foreach(Type t in exported)
+							{
+									Sytarix.Interface.ICommand cmd = asm.CreateInstance(t.FullName) as Sytarix.Interface.ICommand;
+									if(cmd != null)
+											mCommands.Add(new CommandItem(this, cmd));
+							}
+					}
+				}
+				return (CommandItem[])mCommands.ToArray(typeof(CommandItem));
+			}
+		}
+		private ArrayList mCommands = null;
+		public string Filename = null;
+
+		public LibraryItem(Sytarix.Interface._LibraryDef libDef, string filename)
+			:base(libDef.Name, libDef.Description) 
+		{
+			this.Name = libDef.Name;
+			this.Description = libDef.Description;
+			this.Filename = filename;	
+		}
+	}
+
+	public class CommandItem	: Sytarix.UI.BuildEditor.NamedComboBoxItem
+	{
+		public Sytarix.Interface.ICommand Command = null;
+		public LibraryItem Parent = null;
+
+		public CommandItem(LibraryItem parent, Sytarix.Interface.ICommand cmd)
+			:base(cmd.Name, cmd.Description) 
+		{
+			this.Parent = parent;
+			this.Command = cmd;
+		}
+	}
+}
