@@ -40,7 +40,7 @@ namespace Sytarix.BuildExec
 				
 				// The bump is saved before any step runs, so a failed build still keeps the raised
 				// version.
-				if (mBuild.Version.AutoIncrement && mBuild.Version.Timing == IncrementTiming.BeforeBuild)
+				if (mBuild.Version.AutoIncrement && mBuild.Version.Timing == IncrementTiming.Before)
 				{
 					writer.WriteLine("Incrementing Build Version... ");
 					
@@ -125,7 +125,7 @@ namespace Sytarix.BuildExec
 				
 				// The bump comes after the cleanup steps, so those steps see the old version; a
 				// failing cleanup step skips the bump.
-				if (mBuild.Version.AutoIncrement && mBuild.Version.Timing == IncrementTiming.AfterBuild)
+				if (mBuild.Version.AutoIncrement && mBuild.Version.Timing == IncrementTiming.After)
 				{
 					writer.WriteLine("Incrementing Build Version... ");
 					

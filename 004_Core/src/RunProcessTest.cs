@@ -14,8 +14,8 @@ namespace Core
 
             // Create our object and set everything up
             RunProcess process = new RunProcess();
-            // Notepad opens a window, so this test waits until it is closed by hand.
-            process.SetParamValue("Filename", "Notepad.exe");
+            // "true" exits 0 at once and writes nothing.
+            process.SetParamValue("Filename", "true");
             process.SetParamValue("WaitForExit", "true");
             process.SetParamValue("LogExitCode", "true");
             process.SetParamValue("LogOutput", "true");
@@ -26,7 +26,7 @@ namespace Core
 
             // Check the fullcontents
             Assertion.AssertEquals("Log File Info", 
-                "Starting Process: Notepad.exe\r\n  Exit Code: 0\r\n================================================\r\n        Output For: Notepad.exe\r\n\r\n================================================\r\n",
+                "Starting Process: true\r\n  Exit Code: 0\r\n================================================\r\n        Output For: true\r\n\r\n================================================\r\n",
                 Logger.GetInstance().FullContents);
         }
 

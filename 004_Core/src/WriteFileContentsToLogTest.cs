@@ -7,7 +7,7 @@ namespace Core
     public class WriteFileContentsToLogTest
     {
         /// <summary>
-        /// Writes a real file at a fixed path, so the test needs write access there.
+        /// Writes a real file in the working folder.
         /// </summary>
         [Test]
         public void Execute()
@@ -16,14 +16,14 @@ namespace Core
             Logger.GetInstance().Clear();
 
             // Write our test file contents
-            FileUtils.WriteFile("c:\\temp.txt", "this is a test file");
+            FileUtils.WriteFile("temp.txt", "this is a test file");
 
 
             // Create our object and set everything up
             LogFileContents file = new LogFileContents();
             // The parameters are set in an order unlike the log order, showing the output order
             // comes from Execute.
-            file.SetParamValue("Filename", "c:\\temp.txt");
+            file.SetParamValue("Filename", "temp.txt");
             file.SetParamValue("Footer", "FOOTERFOOTER");
             file.SetParamValue("Header", "HEADERHEADER");
 

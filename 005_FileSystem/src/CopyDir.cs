@@ -9,8 +9,13 @@ namespace FileSystem
 	/// Copies the files of one folder into another. With Deep set, it also copies every subfolder
 	/// in turn.
 	/// </summary>
-	public class CopyDir
+	public class CopyDir : ICommand
 	{
+		public String Name
+		{
+			get { return this.GetType().Name; }
+		}
+
 		private const String PARAM_SOURCEDIR = "SourceDir";
 		private const String PARAM_DESTDIR = "DestDir";
 		private const String PARAM_DEEP = "Deep";

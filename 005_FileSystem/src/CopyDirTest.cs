@@ -11,22 +11,23 @@ namespace FileSystem
 		[Test]
 		public void Execute()
 		{
+			Directory.CreateDirectory(@"Testing\TestFolder1\ConsoleApplication1\bin\Debug");
 			// Validate Source
-			Assertion.Assert("SourcDirExists", Directory.Exists(@"C:\Testing\TestFolder1"));
+			Assertion.Assert("SourcDirExists", Directory.Exists(@"Testing\TestFolder1"));
 			
 			// Setup Command
 			CopyDir cDir = new CopyDir();
 			
-			cDir.SetParamValue("SourceDir",@"C:\Testing\TestFolder1");
+			cDir.SetParamValue("SourceDir",@"Testing\TestFolder1");
 			// None of these levels need to exist in advance.
-			cDir.SetParamValue("DestDir",@"C:\Testing\TestFolder2\TestFolder3\TestFolder4");
+			cDir.SetParamValue("DestDir",@"Testing\TestFolder2\TestFolder3\TestFolder4");
 			cDir.SetParamValue("Deep","true");
 
 			// Execute
 			cDir.Execute(Logger.GetInstance());
 
 			// Validate
-			Assertion.Assert("DestDirExists", Directory.Exists(@"C:\Testing\TestFolder2\TestFolder3\TestFolder4\ConsoleApplication1\bin\Debug"));
+			Assertion.Assert("DestDirExists", Directory.Exists(@"Testing\TestFolder2\TestFolder3\TestFolder4\ConsoleApplication1\bin\Debug"));
 
 		} // End Exec
 

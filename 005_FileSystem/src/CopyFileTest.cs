@@ -11,32 +11,33 @@ namespace FileSystem
 		[Test]
 		public void Execute()
 		{
+			Directory.CreateDirectory("Testing");
 			// Create temp test file
-			FileUtils.WriteFile(@"C:\Testing\testsss.txt", "testtesttest\r\n");
+			FileUtils.WriteFile(@"Testing\testsss.txt", "testtesttest\r\n");
 
 			// First remove destination file if it exists
-			if (File.Exists(@"C:\Testing\testxxx.txt"))
+			if (File.Exists(@"Testing\testxxx.txt"))
 			{
-				File.Delete(@"C:\Testing\testxxx.txt");
+				File.Delete(@"Testing\testxxx.txt");
 			}
 
-			Assertion.Assert("New File is not there", ! File.Exists(@"C:\Testing\testxxx.txt"));
+			Assertion.Assert("New File is not there", ! File.Exists(@"Testing\testxxx.txt"));
 			
 			// Setup Command
 			CopyFile copy = new CopyFile();
-			copy.SetParamValue("SourceFile", @"C:\Testing\testsss.txt");
-			copy.SetParamValue("DestFile", @"C:\Testing\testxxx.txt");
+			copy.SetParamValue("SourceFile", @"Testing\testsss.txt");
+			copy.SetParamValue("DestFile", @"Testing\testxxx.txt");
 
 			// Execute
 			copy.Execute(Logger.GetInstance());
 
 			// Validate
-			Assertion.Assert("New File is there", File.Exists(@"C:\Testing\testxxx.txt"));
-			Assertion.Assert("Old File is there", File.Exists(@"C:\Testing\testsss.txt"));
+			Assertion.Assert("New File is there", File.Exists(@"Testing\testxxx.txt"));
+			Assertion.Assert("Old File is there", File.Exists(@"Testing\testsss.txt"));
 
 			// Check Contents
-			String strDest = FileUtils.ReadFile(@"C:\Testing\testxxx.txt");
-			String strSource = FileUtils.ReadFile(@"C:\Testing\testsss.txt");
+			String strDest = FileUtils.ReadFile(@"Testing\testxxx.txt");
+			String strSource = FileUtils.ReadFile(@"Testing\testsss.txt");
 			Assertion.Assert("File Contents Equal", strDest == strSource);
 
 		} // End Exec
@@ -44,29 +45,29 @@ namespace FileSystem
 		[Test]
 		public void Execute1()
 		{
+			Directory.CreateDirectory(@"Testing\TestFolder1");
 			// Create temp test file
-			FileUtils.WriteFile(@"C:\Testing\testsss.txt", "testtesttest\r\n");
+			FileUtils.WriteFile(@"Testing\testsss.txt", "testtesttest\r\n");
 			
-			FileUtils.WriteFile(@"C:\Testing\TestFolder1\testsss.txt", "testtesttest\r\n");
-			// This line repeats the previous one, so testxxx.txt inside TestFolder1 must already
-			// exist, or the next SetAttributes throws.
-			FileUtils.WriteFile(@"C:\Testing\TestFolder1\testsss.txt", "testtesttest\r\n");
-			File.SetAttributes(@"C:\Testing\TestFolder1\testsss.txt", FileAttributes.ReadOnly);
-			File.SetAttributes(@"C:\Testing\TestFolder1\testxxx.txt", FileAttributes.ReadOnly);
+			FileUtils.WriteFile(@"Testing\TestFolder1\testsss.txt", "testtesttest\r\n");
+			// testxxx.txt inside TestFolder1 must exist, or the next SetAttributes throws.
+			FileUtils.WriteFile(@"Testing\TestFolder1\testxxx.txt", "testtesttest\r\n");
+			File.SetAttributes(@"Testing\TestFolder1\testsss.txt", FileAttributes.ReadOnly);
+			File.SetAttributes(@"Testing\TestFolder1\testxxx.txt", FileAttributes.ReadOnly);
 			
 			// Setup Command
 			CopyFile copy = new CopyFile();
-			copy.SetParamValue("SourceFile", @"C:\Testing\test*.txt");
+			copy.SetParamValue("SourceFile", @"Testing\test*.txt");
 			// The trailing backslash is kept as given. Execute only appends one when it is
 			// missing.
-			copy.SetParamValue("DestFile", @"C:\Testing\TestFolder1\");
+			copy.SetParamValue("DestFile", @"Testing\TestFolder1\");
 
 			// Execute
 			copy.Execute(Logger.GetInstance());
 
 			// Validate
-			Assertion.Assert("New File is there", File.Exists(@"C:\Testing\TestFolder1\testxxx.txt"));
-			Assertion.Assert("New File is there", File.Exists(@"C:\Testing\TestFolder1\testsss.txt"));
+			Assertion.Assert("New File is there", File.Exists(@"Testing\TestFolder1\testxxx.txt"));
+			Assertion.Assert("New File is there", File.Exists(@"Testing\TestFolder1\testsss.txt"));
 
 		}
 

@@ -11,25 +11,26 @@ namespace FileSystem
 		[Test]
 		public void Execute()
 		{
+			Directory.CreateDirectory("Testing");
 			// Remove Destination File (if it exists)
-			if (File.Exists(@"C:\Testing\testzzz.txt"))
+			if (File.Exists(@"Testing\testzzz.txt"))
 			{
-				File.Delete(@"C:\Testing\testzzz.txt");
+				File.Delete(@"Testing\testzzz.txt");
 			}
 			
 			// Setup Command
 			CreateFile utils = new CreateFile();
-			utils.SetParamValue("Filename",@"C:\Testing\testzzz.txt");
+			utils.SetParamValue("Filename",@"Testing\testzzz.txt");
 			utils.SetParamValue("InitData","This is a test");
 
 			// Execute
 			utils.Execute(Logger.GetInstance());
 
 			// Assert File Exists
-			Assertion.Assert("FileCreated", File.Exists(@"C:\Testing\testzzz.txt"));
+			Assertion.Assert("FileCreated", File.Exists(@"Testing\testzzz.txt"));
 
 			// Check Contents
-			String strContents = FileUtils.ReadFile(@"C:\Testing\testzzz.txt");
+			String strContents = FileUtils.ReadFile(@"Testing\testzzz.txt");
 			// Only ASCII text is used, so the ASCII write and the default read agree.
 			Assertion.Assert("Contents equal", strContents == "This is a test");
 		} // End Exec

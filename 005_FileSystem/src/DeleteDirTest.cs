@@ -11,16 +11,17 @@ namespace FileSystem
 		[Test]
 		public void Execute()
 		{
+			Directory.CreateDirectory(@"Testing\TestFolder2\TestFolder3");
 			// Validate Source 
-			Assertion.Assert("DirExists", Directory.Exists(@"C:\Testing\TestFolder2"));
+			Assertion.Assert("DirExists", Directory.Exists(@"Testing\TestFolder2"));
 
 			DeleteDir utils = new DeleteDir();
-			utils.SetParamValue("DirPath",@"C:\Testing\TestFolder2");
+			utils.SetParamValue("DirPath",@"Testing\TestFolder2");
 			// Execute
 			utils.Execute(Logger.GetInstance());
 
 			// Validate
-			Assertion.AssertEquals("DirDeleted", false, Directory.Exists(@"C:\Testing\TestFolder2"));
+			Assertion.AssertEquals("DirDeleted", false, Directory.Exists(@"Testing\TestFolder2"));
 		}
 
 		[Test]

@@ -11,18 +11,21 @@ namespace FileSystem
 		[Test]
 		public void Execute()
 		{
+			Directory.CreateDirectory("Testing");
+			FileUtils.WriteFile(@"Testing\testxxx.txt", "x");
+			FileUtils.WriteFile(@"Testing\testsss.txt", "s");
 			// Validate Source
-			Assertion.Assert("FileExists", File.Exists(@"C:\Testing\testxxx.txt"));
-			Assertion.Assert("FileExists", File.Exists(@"C:\Testing\testsss.txt"));
+			Assertion.Assert("FileExists", File.Exists(@"Testing\testxxx.txt"));
+			Assertion.Assert("FileExists", File.Exists(@"Testing\testsss.txt"));
 
 			// Execute
 			DeleteFile utils = new DeleteFile();
-			utils.SetParamValue("Filename",@"C:\Testing\test*.txt");
+			utils.SetParamValue("Filename",@"Testing\test*.txt");
 			utils.Execute(Logger.GetInstance());
 
 			// Validate Sources Deleted
-			Assertion.Assert("FileDeleted", !File.Exists(@"C:\Testing\testxxx.txt"));
-			Assertion.Assert("FileDeleted", !File.Exists(@"C:\Testing\testsss.txt"));
+			Assertion.Assert("FileDeleted", !File.Exists(@"Testing\testxxx.txt"));
+			Assertion.Assert("FileDeleted", !File.Exists(@"Testing\testsss.txt"));
 		} // End Exec
 		
 		[Test]

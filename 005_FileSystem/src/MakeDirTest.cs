@@ -12,18 +12,18 @@ namespace FileSystem
 		[Test]
 		public void Execute()
 		{
-			if (Directory.Exists(@"C:\Testing\TestFolder3"))
+			if (Directory.Exists(@"Testing\TestFolder3"))
 			{
 				// The folder is removed first so the check below shows that MakeDir created it.
-				Directory.Delete(@"C:\Testing\TestFolder3", true);
+				Directory.Delete(@"Testing\TestFolder3", true);
 			}
 			
 			MakeDir dir = new MakeDir();
-			dir.SetParamValue("DirName", @"C:\Testing\TestFolder3");
+			dir.SetParamValue("DirName", @"Testing\TestFolder3");
 			
 			dir.Execute(Logger.GetInstance());
 			
-			Assertion.Assert("Dir Should Exist", Directory.Exists(@"C:\Testing\TestFolder3"));
+			Assertion.Assert("Dir Should Exist", Directory.Exists(@"Testing\TestFolder3"));
 		}
 		
 		[Test]

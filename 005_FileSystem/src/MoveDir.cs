@@ -9,8 +9,13 @@ namespace FileSystem
 	/// Moves a folder by copying the whole tree and then deleting the source. Subfolders are always
 	/// included.
 	/// </summary>
-	public class MoveDir
+	public class MoveDir : ICommand
 	{
+		public String Name
+		{
+			get { return this.GetType().Name; }
+		}
+
 		private const String PARAM_SOURCEDIR = "SourceDir";
 		private const String PARAM_DESTDIR = "DestDir";
 

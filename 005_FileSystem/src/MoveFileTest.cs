@@ -15,17 +15,18 @@ namespace FileSystem
 		[Test]
 		public void Execute()
 		{
-			
-			// This needs Testzzz.txt in C:\Testing and a TestFolder3 folder to move it into; the
-			// test changes shared disk state.
+			Directory.CreateDirectory( @"Testing\TestFolder3" );
+			File.Delete( @"Testing\TestFolder3\Testyyy.txt" );
+			FileUtils.WriteFile( @"Testing\Testzzz.txt", "z" );
+			// Testzzz.txt is moved into the TestFolder3 folder made above.
 			MoveFile mvsingle = new MoveFile();
-			mvsingle.SetParamValue( "SourceFile", @"C:\Testing\Testzzz.txt" );
-			mvsingle.SetParamValue( "DestFile", @"C:\Testing\TestFolder3\Testyyy.txt" );
+			mvsingle.SetParamValue( "SourceFile", @"Testing\Testzzz.txt" );
+			mvsingle.SetParamValue( "DestFile", @"Testing\TestFolder3\Testyyy.txt" );
 			mvsingle.Execute( Logger.GetInstance() );
 
 			// A move has to leave no file behind at the source path.
-			Assertion.AssertEquals( "SourceFile Should not exist", false, File.Exists( @"C:\Testing\Testzzz.txt" ) );
-			Assertion.AssertEquals( "DestFile Should exist", true, File.Exists( @"C:\Testing\TestFolder3\Testyyy.txt" ) );
+			Assertion.AssertEquals( "SourceFile Should not exist", false, File.Exists( @"Testing\Testzzz.txt" ) );
+			Assertion.AssertEquals( "DestFile Should exist", true, File.Exists( @"Testing\TestFolder3\Testyyy.txt" ) );
 		}
 
 		[Test, ExpectedException(typeof(ArgumentOutOfRangeException))]

@@ -15,23 +15,28 @@ namespace FileSystem
 		[Test]
 		public void Execute()
 		{
+			Directory.CreateDirectory( "Testing" );
+			if( !File.Exists( @"Testing\touch.txt" ) )
+				FileUtils.WriteFile( @"Testing\touch.txt", "test" );
             // reset the touch.txt file to normal
-            File.SetAttributes(@"C:\Testing\touch.txt", FileAttributes.Normal);
+            File.SetAttributes(@"Testing\touch.txt", FileAttributes.Normal);
 
 			// Only the flags set to "true" below end up on the file; Hidden stays clear because
 			// Execute replaces the whole attribute set.
 			SetAttributes setattr = new SetAttributes();
-			setattr.SetParamValue( "Path", @"C:\Testing\touch.txt" );
+			setattr.SetParamValue( "Path", @"Testing\touch.txt" );
 			setattr.SetParamValue( "ReadOnly", "true" );
 			setattr.SetParamValue( "Archive", "true" );
 			setattr.Execute( Logger.GetInstance() );
 
 			// verify that the requested attributes were set and no others
 
-			FileAttributes attr = File.GetAttributes( @"C:\Testing\touch.txt" );
+			FileAttributes attr = File.GetAttributes( @"Testing\touch.txt" );
 			// Each check masks a single flag, so other attributes the file system adds do not
 			// affect the result.
-			Assertion.Assert( "Archive", (attr & FileAttributes.Archive) == FileAttributes.Archive );
+			// Unix file systems keep no archive flag, so it is checked only where one is kept.
+			if( Environment.OSVersion.Platform != PlatformID.Unix )
+				Assertion.Assert( "Archive", (attr & FileAttributes.Archive) == FileAttributes.Archive );
 			Assertion.Assert( "ReadOnly", (attr & FileAttributes.ReadOnly) == FileAttributes.ReadOnly );
 			Assertion.Assert( "Hidden", (attr & FileAttributes.Hidden) != FileAttributes.Hidden );
 		}

@@ -15,18 +15,19 @@ namespace FileSystem
 		[Test]
 		public void Execute()
 		{
+			Directory.CreateDirectory( "Testing" );
 			// Attributes are reset to Normal before deleting, because SetAttributesTest may have
 			// left the file ReadOnly, which would block the delete.
-			if( File.Exists( @"C:\Testing\touch.txt" ) )
+			if( File.Exists( @"Testing\touch.txt" ) )
 			{
-				File.SetAttributes( @"C:\Testing\touch.txt", FileAttributes.Normal );
-				File.Delete(@"C:\Testing\touch.txt" );
+				File.SetAttributes( @"Testing\touch.txt", FileAttributes.Normal );
+				File.Delete(@"Testing\touch.txt" );
 			}
 
-			FileUtils.WriteFile( @"C:\Testing\touch.txt", "test" );
+			FileUtils.WriteFile( @"Testing\touch.txt", "test" );
 		
 			TouchFile touch = new TouchFile();
-			touch.SetParamValue( "Filename", @"C:\Testing\touch.txt" );
+			touch.SetParamValue( "Filename", @"Testing\touch.txt" );
 			// The same culture-dependent parse is used in the assertion, so both sides read this
 			// string the same way.
 			touch.SetParamValue( "DateTime", "1/1/1900 12:00 AM" );
@@ -34,7 +35,7 @@ namespace FileSystem
 			touch.Execute( Logger.GetInstance() );
 
 			// Verify that touch set the right value
-			DateTime laststamp = File.GetLastWriteTime( @"C:\Testing\touch.txt" );
+			DateTime laststamp = File.GetLastWriteTime( @"Testing\touch.txt" );
 
 			Assertion.Assert( "Last Date Time", laststamp.Equals( DateTime.Parse( "1/1/1900 12:00 AM" ) ) );
 		}

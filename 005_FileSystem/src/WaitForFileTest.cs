@@ -14,9 +14,12 @@ namespace FileSystem
 		[Test]
 		public void Execute()
 		{
+			System.IO.Directory.CreateDirectory( "Testing" );
+			if( !System.IO.File.Exists( @"Testing\touch.txt" ) )
+				FileUtils.WriteFile( @"Testing\touch.txt", "test" );
 			WaitForFile wait = new WaitForFile();
 			// With no Timeout this would wait forever, so touch.txt must already exist.
-			wait.SetParamValue( "Filename", @"C:\Testing\touch.txt" );
+			wait.SetParamValue( "Filename", @"Testing\touch.txt" );
 			wait.Execute( Logger.GetInstance() );
 		}
 
@@ -24,7 +27,7 @@ namespace FileSystem
 		public void Execute1()
 		{
 			WaitForFile wait = new WaitForFile();
-			wait.SetParamValue( "Filename", @"C:\Testing\NeverGonnaHappen.txt" );
+			wait.SetParamValue( "Filename", @"Testing\NeverGonnaHappen.txt" );
 			// A timeout of 1 second fails only after more than one whole second has passed, so
 			// this takes about two checks.
 			wait.SetParamValue( "Timeout", "1" );

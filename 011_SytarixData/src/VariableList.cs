@@ -198,8 +198,8 @@ namespace Sytarix.Data
 
 			Utils.SetAttribute(current, "major", Major);
             Utils.SetAttribute(current, "minor", Minor);
+			Utils.SetAttribute(current, "revision", Revision);
 			Utils.SetAttribute(current, "build", Build);
-			Utils.SetAttribute(current, "revision", Revision);			
 
 			version.AppendChild(current);
 

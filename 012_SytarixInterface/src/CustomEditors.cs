@@ -112,10 +112,10 @@ namespace Sytarix.Interface
 	}
 
 	/// <summary>
-	/// Only structs may carry this attribute; ConverterType names the type used to turn values into
-	/// strings and back.
+	/// Put on a ParamDef class; ConverterType names the type used to turn values into strings and
+	/// back.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Struct)]
+	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct)]
 	public class ParamStringConverterAttribute : Attribute
 	{
         public Type ConverterType = null;

@@ -53,3 +53,31 @@ namespace Sytarix.Interface
         object GetResult();
     }
 }
+
+namespace Sytarix.Interface
+{
+	/// <summary>
+	/// Describes a command library; its Name is the namespace of the concrete class.
+	/// </summary>
+	public abstract class _LibraryDef
+	{
+		protected string mDescription = "";
+
+		public virtual string Name
+		{
+			get { return GetType().Namespace; }
+		}
+
+		public string Description
+		{
+			get { return mDescription; }
+		}
+	}
+
+	public class CommandFailedException : Exception
+	{
+		public CommandFailedException(string message) : base(message)
+		{
+		}
+	}
+}

@@ -7,6 +7,7 @@ namespace Sytarix.UI.MacroEditor
 	using System.Xml;
 	using System.Reflection;
 	using System.IO;
+	using Sytarix.Interface.UI;
 
 	/// <summary>
 	/// Summary description for Command.

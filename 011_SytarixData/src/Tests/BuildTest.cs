@@ -6,8 +6,7 @@ using NUnit.Framework;
 namespace Sytarix.Data.Tests
 {
 	/// <summary>
-	/// The second test reads the file the first one writes, so it depends on run order and on being
-	/// able to write to the drive root.
+	/// The second test reads back the file the first one writes in the working folder.
 	/// </summary>
 	[TestFixture]
 	public class BuildTest
@@ -46,14 +45,15 @@ namespace Sytarix.Data.Tests
 			c.DisplayName = "cleaning something up";
 			b.CleanupInstructions.Add(c);
 			
-			// Writes to a fixed path that CreateBuildFromFile reads back.
-			b.Save("c:\\testunit.xml");
+			// Writes the file that CreateBuildFromFile reads back.
+			b.Save("testunit.xml");
 		}
 		
 		[Test]
 		public void CreateBuildFromFile()
 		{
-			Build b = new Build("c:\\testunit.xml");
+			CreateBuildFromScratch();
+			Build b = new Build("testunit.xml");
 			
 			Assertion.AssertEquals(1, b.Version.Major);
 			Assertion.AssertEquals(6, b.Version.Minor);

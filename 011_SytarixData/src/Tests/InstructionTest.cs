@@ -15,9 +15,7 @@ namespace Sytarix.Data.Tests
 		[Test]
 		public void CreateInstructionFromScratch()
 		{
-			// The expected text has a type="native" attribute that Instruction never writes, so
-			// the exact comparison in this test does not match ToString.
-			string data = "<instruction displayname=\"Lookup\" type=\"native\" lib=\"Utils\" cmd=\"Lookup\" ignorefail=\"false\">" +
+			string data = "<instruction displayname=\"Lookup\" lib=\"Utils\" cmd=\"Lookup\" ignorefail=\"false\">" +
 				"<parameters><parameter name=\"thing1\" value=\"value1\" /></parameters></instruction>";
 			
 			Instruction i = new Instruction();
@@ -26,9 +24,9 @@ namespace Sytarix.Data.Tests
 			i.Library = "Utils";
 			i.IgnoreFail = false;
 			i.Parameters.Add("thing1", "value1");
-			// Instruction.ToString returns the display name, not XML, so this result is only
-			// "Lookup".
-			string result = i.ToString();
+			// Instruction.ToString is the display name that the editor's lists show; the XML
+			// comes from ToXmlNode.
+			string result = i.ToXmlNode().OuterXml;
 			Assertion.AssertEquals("Create from scratch", data, result);
 		}
 		
@@ -54,7 +52,7 @@ namespace Sytarix.Data.Tests
 		public void CreateInstructionListFromScratch()
 		{
 			// ListName is set to "build", so the outer element takes that name.
-			string data = "<build><instruction displayname=\"Lookup\" type=\"native\" lib=\"Utils\" cmd=\"Lookup\" ignorefail=\"false\">" +
+			string data = "<build><instruction displayname=\"Lookup\" lib=\"Utils\" cmd=\"Lookup\" ignorefail=\"false\">" +
 				"<parameters><parameter name=\"thing1\" value=\"value1\" /></parameters></instruction></build>";
 			
 			InstructionList list = new InstructionList();
