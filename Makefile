@@ -69,7 +69,8 @@ $(LIBS): $$(call src,$$(DIR)) $(IFACE)
 	$(MCS) -target:library -out:$@ $(FORMS) -r:$(IFACE) $(LIBREFS_$(basename $(notdir $@))) $(call src,$(DIR))
 
 # Test assemblies: the part's sources and tests, with the NUnit 2.0 Assertion stand-in.
-TESTDLLS = build/tests/Sytarix.BuildExec.Tests.dll build/tests/Sytarix.Data.Tests.dll build/tests/Core.Tests.dll build/tests/FileSystem.Tests.dll
+TESTDLLS = build/tests/Sytarix.BuildExec.Tests.dll build/tests/Sytarix.Data.Tests.dll build/tests/Core.Tests.dll build/tests/FileSystem.Tests.dll \
+           build/tests/DotNet.Tests.dll
 TESTREFS = $(UIREFS) -r:$(EXEC) -r:$(UI) -r:System.Web.dll -r:$(ZIPLIB)
 build/tests/Sytarix.Data.Tests.dll: TDIR = 011_SytarixData
 build/tests/Sytarix.Data.Tests.dll: TESTREFS = -r:System.Xml.dll -r:$(IFACE)
@@ -77,7 +78,8 @@ build/tests/Sytarix.BuildExec.Tests.dll: TDIR = 001_SytarixBuildExec
 build/tests/Sytarix.BuildExec.Tests.dll: TESTREFS += -r:$(BIN)/SytarixBuildExec.exe
 build/tests/Core.Tests.dll:         TDIR = 004_Core
 build/tests/FileSystem.Tests.dll:   TDIR = 005_FileSystem
-$(TESTDLLS): $$(call src,$$(TDIR)) $$(call tests,$$(TDIR)) $(wildcard stubs/nunit-test/*.cs) all
+build/tests/DotNet.Tests.dll:       TDIR = 003_DotNet
+$(TESTDLLS): $$(call src,$$(TDIR)) $$(call tests,$$(TDIR)) $(wildcard stubs/nunit-test/*.cs) $(LIBS) $(UI) $(BIN)/SytarixBuildExec.exe
 	mkdir -p build/tests && $(MCS) -target:library -out:$@ -r:$(NUNIT) $(TESTREFS) $(call src,$(TDIR)) $(call tests,$(TDIR)) \
 	  $(wildcard stubs/nunit-test/*.cs)
 

@@ -4,8 +4,7 @@ using Sytarix.Interface;
 namespace DotNet
 {
 	/// <summary>
-	/// Command that gathers C# compiler settings through SetParamValue; Execute has an empty body,
-	/// so running it reads no files and writes nothing.
+	/// Compiles C# source files into a library, module or application.
 	/// </summary>
 	public class CSC : ICommand
 	{
@@ -105,6 +104,7 @@ namespace DotNet
 
 		public void Execute(ILogWriter writer)
 		{
+			Compiler.Compile(new Microsoft.CSharp.CSharpCodeProvider(), writer, mSourceFiles, mTarget, mOutput, mBaseDir, mIncludeDebugInfo);
 		}
 
 		/// <summary>
