@@ -70,7 +70,8 @@ $(LIBS): $$(call src,$$(DIR)) $(IFACE)
 
 # Test assemblies: the part's sources and tests, with the NUnit 2.0 Assertion stand-in.
 TESTDLLS = build/tests/Sytarix.BuildExec.Tests.dll build/tests/Sytarix.Data.Tests.dll build/tests/Core.Tests.dll build/tests/FileSystem.Tests.dll \
-           build/tests/DotNet.Tests.dll
+           build/tests/DotNet.Tests.dll build/tests/Compression.Tests.dll build/tests/NUnit.Tests.dll \
+           build/tests/SMTP.Tests.dll build/tests/VStudio.Tests.dll build/tests/Sytarix.UI.Tests.dll
 TESTREFS = $(UIREFS) -r:$(EXEC) -r:$(UI) -r:System.Web.dll -r:$(ZIPLIB)
 build/tests/Sytarix.Data.Tests.dll: TDIR = 011_SytarixData
 build/tests/Sytarix.Data.Tests.dll: TESTREFS = -r:System.Xml.dll -r:$(IFACE)
@@ -79,9 +80,15 @@ build/tests/Sytarix.BuildExec.Tests.dll: TESTREFS += -r:$(BIN)/SytarixBuildExec.
 build/tests/Core.Tests.dll:         TDIR = 004_Core
 build/tests/FileSystem.Tests.dll:   TDIR = 005_FileSystem
 build/tests/DotNet.Tests.dll:       TDIR = 003_DotNet
-$(TESTDLLS): $$(call src,$$(TDIR)) $$(call tests,$$(TDIR)) $(wildcard stubs/nunit-test/*.cs) $(LIBS) $(UI) $(BIN)/SytarixBuildExec.exe
+build/tests/Compression.Tests.dll:  TDIR = 002_Compression
+build/tests/NUnit.Tests.dll:        TDIR = 008_NUnit
+build/tests/SMTP.Tests.dll:         TDIR = 009_SMTP
+build/tests/VStudio.Tests.dll:      TDIR = 010_VStudio
+build/tests/Sytarix.UI.Tests.dll:   TDIR = 006_SytarixUI 013_SytarixUI
+build/tests/Sytarix.UI.Tests.dll:   TESTREFS = $(UIREFS)
+$(TESTDLLS): $$(call src,$$(TDIR)) $$(call tests,$$(TDIR)) $(wildcard stubs/nunit-test/*.cs tests/*.cs) $(LIBS) $(UI) $(BIN)/SytarixBuildExec.exe
 	mkdir -p build/tests && $(MCS) -target:library -out:$@ -r:$(NUNIT) $(TESTREFS) $(call src,$(TDIR)) $(call tests,$(TDIR)) \
-	  $(wildcard stubs/nunit-test/*.cs)
+	  $(wildcard stubs/nunit-test/*.cs tests/*.cs)
 
 # The tests run in a scratch copy of bin/ (nunit-console makes the assemblies' folder current), on
 # tmpfs, which keeps the file dates before 1901 that TouchFileTest sets.

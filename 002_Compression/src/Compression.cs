@@ -49,7 +49,7 @@ namespace Compression
 			// The trailing backslash added above makes destRoot end in a separator, so the prefix
 			// check in CheckWithinDestination cannot accept a sibling folder such as "C:\out2" for
 			// a destination of "C:\out".
-			string destRoot = Path.GetFullPath(dest);
+			string destRoot = Path.GetFullPath(dest.Replace('\\', Path.DirectorySeparatorChar));
 
 			ZipInputStream s = new ZipInputStream(File.OpenRead(mZipFilename));
 
@@ -99,9 +99,12 @@ namespace Compression
 				// after its data reports -1 here and the array allocation throws.
 				byte[] data = new byte[theEntry.Size];
 	
-				// A single Read fills the buffer, so each entry's data is taken in one call before
-				// the next GetNextEntry.
-				s.Read(data, 0, data.Length);
+				// Read can return less than asked, so it is called until the entry's data is all in;
+				// the entry is finished only by one more Read that returns 0, before the next
+				// GetNextEntry.
+				for (int read = 0, n = 1; read < data.Length && n > 0; read += n)
+					n = s.Read(data, read, data.Length - read);
+				s.Read(new byte[1], 0, 1);
 
 				// create file on disk
 				if (!theEntry.IsDirectory)
@@ -121,9 +124,9 @@ namespace Compression
 
 		private static void CheckWithinDestination(string destRoot, string path)
 		{
-			string fullPath = Path.GetFullPath(path);
+			string fullPath = Path.GetFullPath(path.Replace('\\', Path.DirectorySeparatorChar));
 			// Case is ignored because Windows paths are case-insensitive; both sides have already
-			// gone through GetFullPath.
+			// gone through GetFullPath, with the platform's separator put in for backslashes.
 			if(!fullPath.StartsWith(destRoot, StringComparison.OrdinalIgnoreCase))
 			{
 				throw new IOException("Zip entry resolves outside the destination directory: " + path);

@@ -88,15 +88,15 @@ namespace NUnit
 		#region Execute
 		public void Execute(ILogWriter writer)
 		{ 
-			string argString = "/assembly:" + QuoteArg(mAssemblyFilename);
+			// The assembly goes first and options start with '-', the form nunit-console 2.6 takes on
+			// every platform.
+			string argString = QuoteArg(mAssemblyFilename);
 			// Empty or null optional values leave their switch out, so a blank fixture runs all
 			// fixtures.
 			if (mFixture != null && mFixture.Length > 0) 
-				argString = argString + " /fixture:" + QuoteArg(mFixture); 
+				argString = argString + " -fixture:" + QuoteArg(mFixture); 
 			if (mOutputFilename != null && mOutputFilename.Length > 0)
-				argString = argString + " /xml:" + QuoteArg(mOutputFilename);
-			if (mTransformFilename != null && mTransformFilename.Length > 0)
-				argString = argString + " /transform:" + QuoteArg(mTransformFilename);
+				argString = argString + " -xml:" + QuoteArg(mOutputFilename);
 
 			// Create the nunit-console startup info
 			ProcessStartInfo psi = new ProcessStartInfo( mNUnitConsoleFilename, argString ); 
@@ -109,6 +109,17 @@ namespace NUnit
 			// block once the redirected output buffer fills.
 			string contents = proc.StandardOutput.ReadToEnd();
 			proc.WaitForExit();
+
+			// nunit-console 2.5 and later have no transform option, so the XSL is applied here to
+			// the XML result, and the text it gives goes to the log.
+			if (mTransformFilename != null && mTransformFilename.Length > 0)
+			{
+				System.Xml.Xsl.XslCompiledTransform xsl = new System.Xml.Xsl.XslCompiledTransform();
+				xsl.Load(mTransformFilename);
+				System.IO.StringWriter text = new System.IO.StringWriter();
+				xsl.Transform(mOutputFilename.Length > 0 ? mOutputFilename : "TestResult.xml", null, text);
+				writer.Write(text.ToString());
+			}
 
 			if (!CheckForSuccess(contents))
 				throw new CommandFailedException("NUnit Test Failed: " + contents);

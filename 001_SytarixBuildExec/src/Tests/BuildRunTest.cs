@@ -4,6 +4,7 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using NUnit.Framework;
+using Sytarix.Tests;
 
 using Sytarix.Data;
 using Sytarix.Interface;
@@ -18,15 +19,6 @@ namespace Sytarix.BuildExec.Tests
 	[TestFixture]
 	public class BuildRunTest
 	{
-		private class LogWriter : ILogWriter
-		{
-			public StringBuilder Text = new StringBuilder();
-			public void WriteLine(string line) { Text.Append(line + "\n"); }
-			public void Write(string data) { Text.Append(data); }
-			public void Write(Exception exception) { Text.Append(exception.Message + "\n"); }
-			public void WriteLine() { Text.Append("\n"); }
-		}
-
 		private Hashtable mLibraries;
 
 		[TestFixtureSetUp]
@@ -82,9 +74,9 @@ namespace Sytarix.BuildExec.Tests
 				"<cleanup>" + cleanup + "</cleanup></build>");
 			Build build = new Build(file);
 			MacroExecutor.Version = build.Version;
-			LogWriter writer = new LogWriter();
+			TestLog writer = new TestLog();
 			new BuildExecutor(build, mLibraries).ExecuteBuild(writer);
-			return writer.Text.ToString();
+			return writer.ToString();
 		}
 
 		[Test]

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using NUnit.Framework;
+using Sytarix.Tests;
 using Sytarix.Interface;
 
 namespace DotNet.Tests
@@ -10,15 +11,6 @@ namespace DotNet.Tests
 	[TestFixture]
 	public class CompileTest
 	{
-		private class LogWriter : ILogWriter
-		{
-			public StringBuilder Text = new StringBuilder();
-			public void WriteLine(string line) { Text.Append(line + "\n"); }
-			public void Write(string data) { Text.Append(data); }
-			public void Write(Exception exception) { Text.Append(exception.Message + "\n"); }
-			public void WriteLine() { Text.Append("\n"); }
-		}
-
 		private static string RunMono(string exe)
 		{
 			ProcessStartInfo info = new ProcessStartInfo("mono", exe);
@@ -37,7 +29,7 @@ namespace DotNet.Tests
 			command.SetParamValue("Target", target);
 			command.SetParamValue("Output", output);
 			command.SetParamValue("IncludeDebugInfo", "false");
-			command.Execute(new LogWriter());
+			command.Execute(new TestLog());
 		}
 
 		[SetUp]
@@ -67,7 +59,7 @@ namespace DotNet.Tests
 		public void CompileErrorsAreLoggedAndFailTheStep()
 		{
 			File.WriteAllText("dotnet/Bad.cs", "class Bad { int x = \"s\"; }");
-			LogWriter writer = new LogWriter();
+			TestLog writer = new TestLog();
 			try
 			{
 				Compiler.Compile(new Microsoft.CSharp.CSharpCodeProvider(), writer, "Bad.cs", "Library", "bad.dll", "dotnet", false);
@@ -76,7 +68,7 @@ namespace DotNet.Tests
 			catch (CommandFailedException)
 			{
 			}
-			StringAssert.Contains("error CS0029", writer.Text.ToString());
+			StringAssert.Contains("error CS0029", writer.ToString());
 		}
 
 		[Test]
@@ -86,7 +78,7 @@ namespace DotNet.Tests
 			UpdateVersion update = new UpdateVersion();
 			update.SetParamValue("Filename", @"dotnet\AssemblyInfo.cs");
 			update.SetParamValue("Version", "2.3.4.5");
-			update.Execute(new LogWriter());
+			update.Execute(new TestLog());
 			Assert.AreEqual("[assembly: AssemblyTitle(\"t\")]\n[assembly: AssemblyVersion(\"2.3.4.5\")]\n",
 				File.ReadAllText("dotnet/AssemblyInfo.cs"));
 		}
