@@ -376,7 +376,7 @@ namespace Sytarix.UI.MacroEditor
 			// 
 			this.lblCleanup.Location = new System.Drawing.Point(8, 304);
 			this.lblCleanup.Name = "lblCleanup";
-			this.lblCleanup.Size = new System.Drawing.Size(112, 13);
+			this.lblCleanup.Size = new System.Drawing.Size(112, 16);
 			this.lblCleanup.TabIndex = 21;
 			this.lblCleanup.Text = "Cleanup Instructions";
 			this.lblCleanup.TextAlign = System.Drawing.ContentAlignment.TopCenter;
@@ -387,7 +387,7 @@ namespace Sytarix.UI.MacroEditor
 			// 
 			this.lblFail.Location = new System.Drawing.Point(8, 224);
 			this.lblFail.Name = "lblFail";
-			this.lblFail.Size = new System.Drawing.Size(112, 13);
+			this.lblFail.Size = new System.Drawing.Size(112, 16);
 			this.lblFail.TabIndex = 20;
 			this.lblFail.Text = "Rollback Instructions";
 			this.lblFail.TextAlign = System.Drawing.ContentAlignment.TopCenter;
@@ -398,7 +398,7 @@ namespace Sytarix.UI.MacroEditor
 			// 
 			this.lblCmd.Location = new System.Drawing.Point(8, 144);
 			this.lblCmd.Name = "lblCmd";
-			this.lblCmd.Size = new System.Drawing.Size(120, 13);
+			this.lblCmd.Size = new System.Drawing.Size(120, 16);
 			this.lblCmd.TabIndex = 19;
 			this.lblCmd.Text = "Command Instructions";
 			this.lblCmd.TextAlign = System.Drawing.ContentAlignment.TopCenter;
@@ -409,7 +409,7 @@ namespace Sytarix.UI.MacroEditor
 			// 
 			this.lblCmdSetup.Location = new System.Drawing.Point(8, 64);
 			this.lblCmdSetup.Name = "lblCmdSetup";
-			this.lblCmdSetup.Size = new System.Drawing.Size(112, 13);
+			this.lblCmdSetup.Size = new System.Drawing.Size(112, 16);
 			this.lblCmdSetup.TabIndex = 18;
 			this.lblCmdSetup.Text = "Command Setup";
 			this.lblCmdSetup.TextAlign = System.Drawing.ContentAlignment.TopCenter;

@@ -39,6 +39,7 @@ namespace Sytarix.UI.MacroEditor
 			cmbType.DropDownStyle = ComboBoxStyle.DropDownList;
 			cmbLibrary.DropDownStyle = ComboBoxStyle.DropDownList;
 			txtChoices.Multiline = true;
+			txtChoices.AcceptsReturn = true;
 			txtChoices.ScrollBars = ScrollBars.Vertical;
 			txtChoices.Height = 64;
 
