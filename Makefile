@@ -68,7 +68,8 @@ $(BIN)/VStudio.dll:     DIR = 010_VStudio
 $(LIBS): $$(call src,$$(DIR)) $(IFACE)
 	$(MCS) -target:library -out:$@ $(FORMS) -r:$(IFACE) $(LIBREFS_$(basename $(notdir $@))) $(call src,$(DIR))
 
-# Test assemblies: the part's sources and tests, with the NUnit 2.0 Assertion stand-in.
+# Test assemblies: the part's sources and tests, with the NUnit 2.0 Assertion stand-in and the
+# shared test helpers of tests/.
 TESTDLLS = build/tests/Sytarix.BuildExec.Tests.dll build/tests/Sytarix.Data.Tests.dll build/tests/Core.Tests.dll build/tests/FileSystem.Tests.dll \
            build/tests/DotNet.Tests.dll build/tests/Compression.Tests.dll build/tests/NUnit.Tests.dll \
            build/tests/SMTP.Tests.dll build/tests/VStudio.Tests.dll build/tests/Sytarix.UI.Tests.dll
