@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
+using System.Text;
 using Sytarix.Interface;
 
 namespace Core
@@ -46,12 +47,16 @@ namespace Core
                 startInfo.WorkingDirectory = mWorkingDir;
             }
 
-            // If we have to log the output, we have to redirect the output streams of the process
-            if (mLogOutput == true)
+            // If we have to log the output, we have to redirect the output streams of the process;
+            // output is logged only when waiting, so a process that is not waited for keeps ours.
+            OutputReader reader = null;
+            if (mLogOutput == true && mWaitForExit == true)
             {
-                // Standard error is redirected too, but only standard output is read and logged.
+                // Standard error is redirected too, but only standard output is logged. Both are
+                // read while the process runs, so neither pipe can fill up and stop it.
                 startInfo.RedirectStandardError = true;
                 startInfo.RedirectStandardOutput = true;
+                reader = new OutputReader();
             }
 
             // Now create the process
@@ -75,9 +80,11 @@ namespace Core
                     // the process depending on PC speed
                     start = DateTime.Now;
                     process.Start();
-                    // If the timeout elapses first, the process is still running; reading ExitCode
-                    // below would then throw.
-                    process.WaitForExit(mTimeout);
+                    if (reader != null) reader.Read(process);
+                    // If the timeout elapses first, the process is left running and has no exit
+                    // code yet. Once it has exited, the wait without a timeout lets the reader
+                    // take the last of its output.
+                    if (process.WaitForExit(mTimeout)) process.WaitForExit();
                     end = DateTime.Now;
                 }
                 else
@@ -86,6 +93,7 @@ namespace Core
                     // the process depending on PC speed
                     start = DateTime.Now;
                     process.Start();
+                    if (reader != null) reader.Read(process);
                     process.WaitForExit();
                     end = DateTime.Now;
                 }
@@ -100,25 +108,56 @@ namespace Core
                 if (mLogExitCode == true)
                 {
                     // Nothing reads ExitCode unless LogExitCode is set.
-                    writer.WriteLine("  Exit Code: " + process.ExitCode.ToString());
+                    writer.WriteLine("  Exit Code: " + (process.HasExited ? process.ExitCode.ToString() : "none, still running"));
                 }
 
                 // If we are supposed to log our output, then do that now
                 if(mLogOutput == true)
                 {
-                    // Output is read only after the process has exited, so everything it wrote is
-                    // read here in one go.
-                    string output = process.StandardOutput.ReadToEnd();
+                    // After a timeout this is what the process has written so far.
+                    string output = reader.ToString();
 
                     writer.WriteLine("================================================");
                     writer.WriteLine("        Output For: " + mFilename);
                     writer.WriteLine(output);
                     writer.WriteLine("================================================");
                 }
+
+                // A process still running after the timeout keeps its handle and streams.
+                if (process.HasExited)
+                    process.Close();
             }
             else
             {
                 process.Start();
+                process.Close();
+            }
+        }
+
+        /// <summary>
+        /// Reads a process's standard output, line by line, and its standard error, which is
+        /// dropped, while the process runs.
+        /// </summary>
+        private class OutputReader
+        {
+            private StringBuilder mText = new StringBuilder();
+
+            public void Read(Process process)
+            {
+                process.OutputDataReceived += new DataReceivedEventHandler(OutputDataReceived);
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
+            }
+
+            private void OutputDataReceived(object sender, DataReceivedEventArgs e)
+            {
+                if (e.Data != null)
+                    lock (mText) mText.Append(e.Data + Environment.NewLine);
+            }
+
+            public override string ToString()
+            {
+                lock (mText) return mText.ToString();
             }
         }
 

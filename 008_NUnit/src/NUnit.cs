@@ -109,6 +109,7 @@ namespace NUnit
 			// block once the redirected output buffer fills.
 			string contents = proc.StandardOutput.ReadToEnd();
 			proc.WaitForExit();
+			proc.Close();
 
 			// nunit-console 2.5 and later have no transform option, so the XSL is applied here to
 			// the XML result, and the text it gives goes to the log.
