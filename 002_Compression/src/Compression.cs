@@ -95,16 +95,14 @@ namespace Compression
 					CheckWithinDestination(destRoot, dest + filePath);
 				}
 
-				// The buffer is sized from the entry header; an entry whose size is stored only
-				// after its data reports -1 here and the array allocation throws.
-				byte[] data = new byte[theEntry.Size];
-	
-				// Read can return less than asked, so it is called until the entry's data is all in;
-				// the entry is finished only by one more Read that returns 0, before the next
-				// GetNextEntry.
-				for (int read = 0, n = 1; read < data.Length && n > 0; read += n)
-					n = s.Read(data, read, data.Length - read);
-				s.Read(new byte[1], 0, 1);
+				// The entry is read until Read returns 0, which also finishes it before the next
+				// GetNextEntry; its size is not needed, as an entry whose size is stored only after
+				// its data reports -1.
+				MemoryStream content = new MemoryStream();
+				byte[] buffer = new byte[4096];
+				for (int n; (n = s.Read(buffer, 0, buffer.Length)) > 0; )
+					content.Write(buffer, 0, n);
+				byte[] data = content.ToArray();
 
 				// create file on disk
 				if (!theEntry.IsDirectory)
@@ -216,11 +214,11 @@ namespace Compression
 			}
 			else
 			{
-				// With no backslash, last is -1, and Substring(0, -1) throws, so a bare file name
-				// without a directory is not accepted.
+				// With no backslash, last is -1, and a bare file name is looked for in the current
+				// directory.
 				int last = mPath.LastIndexOf("\\");
 				string filename = mPath.Substring(last+1);
-				string dir = mPath.Substring(0,last);
+				string dir = last == -1 ? "." : mPath.Substring(0,last);
 
 				ZipFiles(zipStream, dir, filename, "");
 			}
@@ -235,9 +233,8 @@ namespace Compression
 			//If sub-directories are included, recurse into them
 			if(mIncludeSubDirs)
 			{
-				// The search pattern also filters subdirectory names, so with a pattern such as
-				// "*.txt" only folders matching it are searched.
-				string[] dirs = Directory.GetDirectories(dir, searchPattern);
+				// Every subdirectory is searched; the pattern applies to the files in each.
+				string[] dirs = Directory.GetDirectories(dir);
 				foreach (string file in dirs)
 				{
 					DirectoryInfo di = new DirectoryInfo(file);

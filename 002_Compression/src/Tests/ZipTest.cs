@@ -51,6 +51,46 @@ namespace Compression.Tests
 		}
 
 		[Test]
+		public void PatternAppliesToTheFilesOfEverySubfolder()
+		{
+			Directory.CreateDirectory(@"ziptest\pattern\sub");
+			File.WriteAllText(@"ziptest\pattern\a.txt", "a");
+			File.WriteAllText(@"ziptest\pattern\sub\b.txt", "b");
+			File.WriteAllText(@"ziptest\pattern\sub\c.log", "c");
+			Zip zip = new Zip();
+			zip.SetParamValue("PreservePaths", "true");
+			Run(zip, "ZipFilename", @"ziptest\pattern.zip", "ToZipPath", @"ziptest\pattern\*.txt", "IncludeSubDirs", "true");
+			Run(new UnZip(), "ZipFilename", @"ziptest\pattern.zip", "DestinationDir", @"ziptest\patternout", "UsePaths", "true");
+
+			Assert.AreEqual("b", File.ReadAllText(@"ziptest\patternout\sub\b.txt"));
+			Assert.IsFalse(File.Exists(@"ziptest\patternout\sub\c.log"));
+		}
+
+		/// <summary>
+		/// A stream that can't seek, which makes SharpZipLib store each entry's sizes after its data.
+		/// </summary>
+		private class UnseekableStream : MemoryStream
+		{
+			public override bool CanSeek { get { return false; } }
+		}
+
+		[Test]
+		public void EntryWithItsSizeAfterItsDataUnzips()
+		{
+			Directory.CreateDirectory("ziptest");
+			byte[] text = System.Text.Encoding.ASCII.GetBytes(new string('s', 50000));
+			UnseekableStream streamed = new UnseekableStream();
+			ZipOutputStream zip = new ZipOutputStream(streamed);
+			zip.PutNextEntry(new ZipEntry("dir/streamed.txt"));
+			zip.Write(text, 0, text.Length);
+			zip.Finish();
+			File.WriteAllBytes(@"ziptest\streamed.zip", streamed.ToArray());
+			Run(new UnZip(), "ZipFilename", @"ziptest\streamed.zip", "DestinationDir", @"ziptest\streamedout", "UsePaths", "true");
+
+			Assert.AreEqual(text, File.ReadAllBytes(@"ziptest\streamedout\dir\streamed.txt"));
+		}
+
+		[Test]
 		public void EntryThatClimbsOutIsRefused()
 		{
 			Directory.CreateDirectory("ziptest");
