@@ -61,13 +61,14 @@ namespace SMTP
 			msg.Subject = mSubject==null ? "" : mSubject;
 			msg.Body = mBody==null ? "" : mBody;
 			// Only an empty string means no attachments; null here would throw. Each part after
-			// splitting on ';' becomes one attachment, so "a.txt;" adds an empty path as well.
+			// splitting on ';' becomes one attachment; a blank part, as in "a.txt;", names none.
 			if (mAttachments != "")
 			{
 				string[] files = mAttachments.Split(';');
 				foreach(string s in files)
 				{
-					msg.Attachments.Add(new MailAttachment(s));
+					if (s.Trim().Length > 0)
+						msg.Attachments.Add(new MailAttachment(s));
 				}
 			}
 			// SmtpServer is static, so this setting is shared by every send in the process, not
