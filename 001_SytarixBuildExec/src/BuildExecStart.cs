@@ -64,6 +64,8 @@ namespace Sytarix.BuildExec
 				Assembly assembly = Assembly.LoadFrom(filename);
 				foreach (Type t in assembly.GetExportedTypes())
 				{
+					if (!typeof(_LibraryDef).IsAssignableFrom(t) || t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null)
+						continue;
 					_LibraryDef libDef = assembly.CreateInstance(t.FullName) as _LibraryDef;
 					if (libDef != null)
 						items.Add(new LibraryItem(libDef, filename));

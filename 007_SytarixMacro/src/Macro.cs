@@ -62,9 +62,11 @@ namespace Sytarix.Macro
 						Type[] assTypes = ass.GetExportedTypes();
 						foreach(Type t in assTypes)
 						{
-							// CreateInstance calls the public parameterless constructor of every
-							// exported type, including types that are not editors. A type without
-							// one makes the call throw and stops type initialization.
+							// Only editor types that can be created are created; an interface, an
+							// abstract class or a type without a public parameterless constructor is
+							// passed over.
+							if (!typeof(ICustomEditor).IsAssignableFrom(t) || t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null)
+								continue;
 							ICustomEditor customEditor = ass.CreateInstance(t.FullName) as ICustomEditor;
 							if (customEditor!=null)
 							{

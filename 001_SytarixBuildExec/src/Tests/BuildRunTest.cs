@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Text;
-using System.Xml;
 using NUnit.Framework;
 using Sytarix.Tests;
 
@@ -33,17 +32,14 @@ namespace Sytarix.BuildExec.Tests
 				Step("FileSystem", "WaitForFile", "Filename", "%Wait%", "Timeout", "1") + "</instructions>" +
 				"<rollback>" + Step("Core", "WriteToLog", "DataValue", "macro rollback %Target%", "InsertNewLine", "true") + "</rollback>" +
 				"<cleanup>" + Step("Core", "WriteToLog", "DataValue", "macro cleanup", "InsertNewLine", "true") + "</cleanup>" +
-				"</command></library>");
-			XmlDocument doc = new XmlDocument();
-			doc.Load(appPath + "SytarixLibraries.xml");
-			if (doc.SelectSingleNode("libraries/library[@filename='TestMacros.vmf']") == null)
-			{
-				XmlElement lib = doc.CreateElement("library");
-				lib.SetAttribute("filename", "TestMacros.vmf");
-				lib.SetAttribute("enabled", "true");
-				doc.DocumentElement.AppendChild(lib);
-				doc.Save(appPath + "SytarixLibraries.xml");
-			}
+				"</command><command name=\"Greet\" description=\"d\"><paramdefs>" +
+				"<paramdef name=\"Who\" description=\"d\" type=\"TextParamDef\" default=\"\" category=\"\" />" +
+				"<paramdef name=\"Colour\" description=\"d\" type=\"CustomParamDef\" default=\"\" category=\"\" library=\"Extra\" editor=\"Extra.Colour\" />" +
+				"</paramdefs><instructions>" + Step("Extra", "Hello", "Who", "%Who% in %Colour%", "Note", "") +
+				"</instructions><rollback /><cleanup /></command></library>");
+			TestLibrary.Compile();
+			TestLibrary.Enable("Extra.dll");
+			TestLibrary.Enable("TestMacros.vmf");
 			mLibraries = BuildExecStart.LoadLibraries();
 			MacroExecutor.Libraries = mLibraries;
 		}
@@ -124,6 +120,18 @@ namespace Sytarix.BuildExec.Tests
 			Assert.AreEqual("stamp 1.2.4.3", File.ReadAllText("stamp.txt"));
 			StringAssert.Contains("macro cleanup\n", log);
 			Assert.IsFalse(log.IndexOf("macro rollback") >= 0, "macro rollback ran");
+		}
+
+		/// <summary>
+		/// A library that also exports an interface, an abstract class and a class without a
+		/// parameterless constructor gives its command to steps and its editor to macro parameters.
+		/// </summary>
+		[Test]
+		public void LibraryWithTypesThatAreNoCommandsStillLoads()
+		{
+			string log = Run("extra.xml", "after", Step("TestMacros", "Greet", "Who", "macro", "Colour", "blue"), "", "");
+
+			StringAssert.Contains("Hello, macro in blue\n", log);
 		}
 
 		[Test]

@@ -39,7 +39,8 @@ namespace Sytarix.UI.MacroEditor
             {
                 if (mCommands == null)
                 {
-                    mCommands = new ArrayList();
+                    // The field is set only once the list is whole, so a failed load is tried again.
+                    ArrayList commands = new ArrayList();
                     // vmf file
                     if (Filename.EndsWith(".vmf"))
                     {
@@ -48,21 +49,25 @@ namespace Sytarix.UI.MacroEditor
                         doc.Load(this.Filename);
                         // get commands
                         foreach (System.Xml.XmlNode node in doc.SelectNodes("//command"))
-                            mCommands.Add(new CommandItem(this, new Sytarix.Macro.Command(node)));
+                            commands.Add(new CommandItem(this, new Sytarix.Macro.Command(node)));
                     }
                     // dll
                     else
                     {
                         System.Reflection.Assembly assem = System.Reflection.Assembly.LoadFrom(Filename);
                         Type[] types = assem.GetExportedTypes();
-                        // find any command instances
+                        // find any command instances; other types, and types that can't be created,
+                        // are passed over
                         foreach (Type type in types)
                         {
+                            if (!typeof(ICommand).IsAssignableFrom(type) || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null)
+                                continue;
                             ICommand cmd = assem.CreateInstance(type.FullName) as ICommand;
                             if (cmd != null)
-                                mCommands.Add(new CommandItem(this, cmd));
+                                commands.Add(new CommandItem(this, cmd));
                         }
                     }
+                    mCommands = commands;
                 }
                 return (CommandItem[])mCommands.ToArray(typeof(CommandItem));
             }

@@ -31,26 +31,31 @@ namespace Sytarix.UI.BuildEditor
 			{
 				if(mCommands == null)
 				{
-					mCommands = new ArrayList();
+					// The field is set only once the list is whole, so a failed load is tried again.
+					ArrayList commands = new ArrayList();
 					if(this.Filename.EndsWith(".vmf"))
 					{
 							System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
 							doc.Load( this.Filename );
 							foreach(System.Xml.XmlNode node in doc.SelectNodes("//command") )
-									mCommands.Add(new CommandItem(this, new Sytarix.Macro.Command(node)));
+									commands.Add(new CommandItem(this, new Sytarix.Macro.Command(node)));
 					}
 					else
 					{
 							System.Reflection.Assembly asm = System.Reflection.Assembly.LoadFrom(Filename);
 							Type[] exported = asm.GetExportedTypes();
 							
+							// Other types, and types that can't be created, are passed over.
 							foreach(Type t in exported)
 							{
+									if(!typeof(Sytarix.Interface.ICommand).IsAssignableFrom(t) || t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null)
+											continue;
 									Sytarix.Interface.ICommand cmd = asm.CreateInstance(t.FullName) as Sytarix.Interface.ICommand;
 									if(cmd != null)
-											mCommands.Add(new CommandItem(this, cmd));
+											commands.Add(new CommandItem(this, cmd));
 							}
 					}
+					mCommands = commands;
 				}
 				return (CommandItem[])mCommands.ToArray(typeof(CommandItem));
 			}
