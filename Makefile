@@ -86,16 +86,17 @@ build/tests/NUnit.Tests.dll:        TDIR = 008_NUnit
 build/tests/SMTP.Tests.dll:         TDIR = 009_SMTP
 build/tests/VStudio.Tests.dll:      TDIR = 010_VStudio
 build/tests/Sytarix.UI.Tests.dll:   TDIR = 006_SytarixUI 013_SytarixUI
-build/tests/Sytarix.UI.Tests.dll:   TESTREFS = $(UIREFS)
+build/tests/Sytarix.UI.Tests.dll:   TESTREFS = $(UIREFS) -resource:$(UIRES)
 $(TESTDLLS): $$(call src,$$(TDIR)) $$(call tests,$$(TDIR)) $(wildcard stubs/nunit-test/*.cs tests/*.cs) $(LIBS) $(UI) $(BIN)/SytarixBuildExec.exe
 	mkdir -p build/tests && $(MCS) -target:library -out:$@ -r:$(NUNIT) $(TESTREFS) $(call src,$(TDIR)) $(call tests,$(TDIR)) \
 	  $(wildcard stubs/nunit-test/*.cs tests/*.cs)
 
 # The tests run in a scratch copy of bin/ (nunit-console makes the assemblies' folder current), on
-# tmpfs, which keeps the file dates before 1901 that TouchFileTest sets.
+# tmpfs, which keeps the file dates before 1901 that TouchFileTest sets, and under Xvfb, which the
+# Command Editor's tests need.
 test: all $(TESTDLLS)
 	rm -rf $(WORK) && mkdir -p $(WORK) && cp $(BIN)/* $(TESTDLLS) $(WORK)/
-	cd $(WORK) && $(RUNENV) nunit-console -nologo -noshadow $(notdir $(TESTDLLS)) \
+	cd $(WORK) && $(RUNENV) xvfb-run -a nunit-console -nologo -noshadow $(notdir $(TESTDLLS)) \
 	  -result=TestResult.xml; rc=$$?; \
 	  line=$$(sed -n 's/.*<test-results [^>]*total="\([0-9]*\)" errors="\([0-9]*\)" failures="\([0-9]*\)".*/\1 \2 \3/p' TestResult.xml); \
 	  set -- $$line; echo "$$(($$1 - $$2 - $$3)) passed, $$(($$2 + $$3)) failed"; exit $$rc

@@ -1742,7 +1742,11 @@ namespace Sytarix.UI.MacroEditor
 			// 0 selects the item that moved into slot 0.
 			if (indx >= 0)
 			{
+				// Deselecting first runs SelectedIndexChanged while the step is still at its index,
+				// so an edit applied at the prompt goes to that step, which is then removed.
+				lstInst.SelectedIndex = -1;
 				lstInst.Items.RemoveAt(indx);
+				CommandDirty = true;
 				if (lstInst.Items.Count > 0)
 				{
 					if (indx == 0)
@@ -1771,6 +1775,7 @@ namespace Sytarix.UI.MacroEditor
 				cmdCleanupUp.Enabled = true;
 				cmdCleanupDown.Enabled = true;
 				Sytarix.Data.Instruction szSelInst = (Sytarix.Data.Instruction)((ListBox)sender).SelectedItem;
+				mCleanupProps.Instruction = new Sytarix.Data.Instruction();
 				SynchCombo(this.cmbCleanupLib, szSelInst.Library);
 				SynchCombo(this.cmbCleanupCmd, szSelInst.Command);
 				mCleanupProps.Instruction.DisplayName = szSelInst.DisplayName;
@@ -1805,6 +1810,9 @@ namespace Sytarix.UI.MacroEditor
 				cmdCmdUp.Enabled = true;
 				cmdCmdDown.Enabled = true;
 				Sytarix.Data.Instruction szSelInst = (Sytarix.Data.Instruction)((ListBox)sender).SelectedItem;
+				// A step without a command gets no Instruction built for it below, so it starts from
+				// an empty one, not from the one last loaded or applied.
+				mCmdProps.Instruction = new Sytarix.Data.Instruction();
 				// The library must be synced first: its change handler refills the command combo,
 				// so syncing the command before it would search the wrong list.
 				SynchCombo(this.cmbCmdLib, szSelInst.Library);
@@ -1844,6 +1852,7 @@ namespace Sytarix.UI.MacroEditor
 				cmdFailUp.Enabled = true;
 				cmdFailDown.Enabled = true;
 				Sytarix.Data.Instruction szSelInst = (Sytarix.Data.Instruction)((ListBox)sender).SelectedItem;
+				mFailProps.Instruction = new Sytarix.Data.Instruction();
 				SynchCombo(this.cmbFailLib, szSelInst.Library);
 				SynchCombo(this.cmbFailCmd, szSelInst.Command);
 				mFailProps.Instruction.DisplayName = szSelInst.DisplayName;
@@ -1876,6 +1885,7 @@ namespace Sytarix.UI.MacroEditor
 				Brush brush = new SolidBrush(e.ForeColor);
 				e.Graphics.DrawString(combo.Items[e.Index].ToString(),
 					e.Font, brush, e.Bounds, StringFormat.GenericDefault); 
+				brush.Dispose();
 				e.DrawFocusRectangle();
 				// Combo_DropDown sets Tag to true, and only then does drawing an item push its
 				// description to the status bar. Every item in a combo using this handler must be
@@ -1911,7 +1921,7 @@ namespace Sytarix.UI.MacroEditor
 		{
 			// Clearing first means a name that is not in the list leaves the combo empty instead
 			// of keeping the previous step's choice. Setting -1 on a library combo also runs its
-			// handler, which marks the step dirty without refilling the command list.
+			// handler, which marks the step dirty and empties the command list.
 			cbo.SelectedIndex = -1;
 			foreach (NamedComboBoxItem item in cbo.Items)
 			{
@@ -2048,10 +2058,12 @@ namespace Sytarix.UI.MacroEditor
 								Assembly a = Assembly.LoadFrom(szFilename);
 								Type[] types = a.GetExportedTypes();
 								// One assembly can add several entries: every exported type that
-								// is created and implements _LibraryDef becomes its own
+								// can be created and implements _LibraryDef becomes its own
 								// LibraryItem.
 								foreach (Type t in types)
 								{
+									if (!typeof(Sytarix.Interface._LibraryDef).IsAssignableFrom(t) || t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null)
+										continue;
 									Sytarix.Interface._LibraryDef libdef = (a.CreateInstance(t.FullName)) as Sytarix.Interface._LibraryDef;
 									if (libdef != null)
 									{
@@ -2091,16 +2103,17 @@ namespace Sytarix.UI.MacroEditor
 			// none.
 			if (lst.SelectedIndex < lst.Items.Count - 1)
 			{
-				object o = lst.SelectedItem;
 				int indx = lst.SelectedIndex;
 				// Deselecting first runs SelectedIndexChanged while the item is still at its old
 				// index and the saved index still matches, so the apply prompt writes to the right
-				// slot. Example: moving index 1 of four down removes it, inserts it at 2 and
-				// selects 2, which loads it into the editor again.
+				// slot, and the item is taken after it. Example: moving index 1 of four down removes
+				// it, inserts it at 2 and selects 2, which loads it into the editor again.
 				lst.SelectedIndex = -1;
+				object o = lst.Items[indx];
 				lst.Items.RemoveAt(indx);
 				lst.Items.Insert(indx + 1, o);
 				lst.SelectedIndex = indx + 1;
+				CommandDirty = true;
 			}
 		}
 		private void MoveUpList(ListBox lst)
@@ -2108,12 +2121,13 @@ namespace Sytarix.UI.MacroEditor
 			// Index 0 fails this test, so the first item never moves up.
 			if (lst.SelectedIndex > 0)
 			{
-				object o = lst.SelectedItem;
 				int indx = lst.SelectedIndex;
 				lst.SelectedIndex = -1;
+				object o = lst.Items[indx];
 				lst.Items.RemoveAt(indx);
 				lst.Items.Insert(indx - 1, o);
 				lst.SelectedIndex = indx - 1;
+				CommandDirty = true;
 			}
 		}
 		#endregion
@@ -2127,6 +2141,13 @@ namespace Sytarix.UI.MacroEditor
 				ShowCommands((LibraryItem)cmbCmdLib.SelectedItem, this.cmbCmdCmd);
 				stpMain.Text = "Ready";
 			}
+			else
+			{
+				// No library, no command: the command's handler clears the parameters before its
+				// list is emptied.
+				this.cmbCmdCmd.SelectedIndex = -1;
+				ShowCommands(null, this.cmbCmdCmd);
+			}
 			CmdDirty = true;
 		}
 		private void cmbCleanupLib_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -2136,6 +2157,13 @@ namespace Sytarix.UI.MacroEditor
 				ShowCommands((LibraryItem)cmbCleanupLib.SelectedItem, this.cmbCleanupCmd);
 				stpMain.Text = "Ready";
 			}
+			else
+			{
+				// No library, no command: the command's handler clears the parameters before its
+				// list is emptied.
+				this.cmbCleanupCmd.SelectedIndex = -1;
+				ShowCommands(null, this.cmbCleanupCmd);
+			}
 			CleanupDirty = true;
 		}
 		private void cmbFailLib_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -2144,6 +2172,13 @@ namespace Sytarix.UI.MacroEditor
 			{
 				ShowCommands((LibraryItem)cmbFailLib.SelectedItem, this.cmbFailCmd);
 				stpMain.Text = "Ready";
+			}
+			else
+			{
+				// No library, no command: the command's handler clears the parameters before its
+				// list is emptied.
+				this.cmbFailCmd.SelectedIndex = -1;
+				ShowCommands(null, this.cmbFailCmd);
 			}
 			FailDirty = true;
 		}
@@ -2273,10 +2308,13 @@ namespace Sytarix.UI.MacroEditor
 			mCmdProps.Dirty = false;
 			int indx = this.mCmdIndex;
 
-			// Removing and reinserting the entry makes the list show the new instruction's text.
+			// Replacing the entry makes the list show the new instruction's text. It is replaced in
+			// place, so a selection that has already moved on to another entry stays on it; when
+			// the entry is selected again here, a copy of it is loaded into the editor.
 			// mCmdIndex has to be a valid index here; -1 throws.
-			this.lstCmdInst.Items.RemoveAt(indx);
-			this.lstCmdInst.Items.Insert(indx, mCmdProps.Instruction);
+			if (setSelectedItem)
+				this.lstCmdInst.SelectedIndex = -1;
+			this.lstCmdInst.Items[indx] = mCmdProps.Instruction;
 			if (setSelectedItem)
 				this.lstCmdInst.SelectedIndex = indx;
 			CommandDirty = true;
@@ -2287,8 +2325,9 @@ namespace Sytarix.UI.MacroEditor
 			mCleanupProps.Dirty = false;
 			int indx = this.mCleanupIndex;
 
-			this.lstCleanInst.Items.RemoveAt(indx);
-			this.lstCleanInst.Items.Insert(indx, mCleanupProps.Instruction);
+			if (setSelectedItem)
+				this.lstCleanInst.SelectedIndex = -1;
+			this.lstCleanInst.Items[indx] = mCleanupProps.Instruction;
 			if (setSelectedItem)
 				this.lstCleanInst.SelectedIndex = indx;
 			CommandDirty = true;
@@ -2299,8 +2338,9 @@ namespace Sytarix.UI.MacroEditor
 			mFailProps.Dirty = false;
 			int indx = this.mFailIndex;
 
-			this.lstFailInst.Items.RemoveAt(indx);
-			this.lstFailInst.Items.Insert(indx, mFailProps.Instruction);
+			if (setSelectedItem)
+				this.lstFailInst.SelectedIndex = -1;
+			this.lstFailInst.Items[indx] = mFailProps.Instruction;
 			if (setSelectedItem)
 				this.lstFailInst.SelectedIndex = indx;
 			CommandDirty = true;
