@@ -80,7 +80,8 @@ namespace Sytarix.Data
             XmlNode rootNode = doc.CreateElement("build");
 
 		    // Empty variable and instruction lists are left out of the file; loading them back
-		    // gives empty lists.
+		    // gives empty lists. The element names are passed explicitly, as a list loaded from a
+		    // file that lacked its element is named "instructions".
 		    if (Variables.Count > 0)
 		    {
 		        newNode = doc.ImportNode(Variables.ToXmlNode(), true);
@@ -93,19 +94,19 @@ namespace Sytarix.Data
 
 		    if (BuildInstructions.Count > 0)
 		    {
-		        newNode = doc.ImportNode(BuildInstructions.ToXmlNode(), true);
+		        newNode = doc.ImportNode(BuildInstructions.ToXmlNode("instructions"), true);
                 rootNode.AppendChild(newNode);
 		    }
 
             if (RollbackInstructions.Count > 0)
             {
-                newNode = doc.ImportNode(RollbackInstructions.ToXmlNode(), true);
+                newNode = doc.ImportNode(RollbackInstructions.ToXmlNode("rollback"), true);
                 rootNode.AppendChild(newNode);
             }
 
             if (CleanupInstructions.Count > 0)
             {
-                newNode = doc.ImportNode(CleanupInstructions.ToXmlNode(), true);
+                newNode = doc.ImportNode(CleanupInstructions.ToXmlNode("cleanup"), true);
                 rootNode.AppendChild(newNode);
             }
 

@@ -1,15 +1,15 @@
 using System.Collections;
+using System.Collections.Specialized;
 using System.Xml;
 
 namespace Sytarix.Data
 {
 	/// <summary>
-	/// A set of parameters keyed by name; output order follows the Hashtable, not the order of
-	/// adding.
+	/// A set of parameters keyed by name; output order is the order of adding.
 	/// </summary>
 	public class ParameterList : IEnumerable
 	{
-		Hashtable mList = new Hashtable();
+		OrderedDictionary mList = new OrderedDictionary();
 		
 		public int Count
 		{
@@ -21,7 +21,7 @@ namespace Sytarix.Data
 		
 		public bool ContainsKey(string name)
 		{
-			return mList.ContainsKey(name);
+			return mList.Contains(name);
 		}
 		
 		public IEnumerator GetEnumerator()
@@ -37,7 +37,7 @@ namespace Sytarix.Data
 		{
 			get
 			{
-				if (mList.ContainsKey(name))
+				if (mList.Contains(name))
 				{
 					Parameter p = (Parameter)mList[name];
 					return p.Value;
@@ -48,7 +48,7 @@ namespace Sytarix.Data
 			// Setting an unknown name adds it instead of failing.
 			set
 			{
-				if (mList.ContainsKey(name))
+				if (mList.Contains(name))
 				{
                     Parameter p = (Parameter)mList[name];
                     p.Value = value;
@@ -65,7 +65,7 @@ namespace Sytarix.Data
 			Parameter p = new Parameter();
             p.Name = name;
             p.Value = value;
-			// A name already present makes Hashtable.Add throw; use the indexer to overwrite.
+			// A name already present makes Add throw; use the indexer to overwrite.
 			mList.Add(name, p);
 		}
 

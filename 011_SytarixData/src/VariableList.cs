@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using System.Collections;
+using System.Collections.Specialized;
 
 
 namespace Sytarix.Data
@@ -8,7 +9,8 @@ namespace Sytarix.Data
 	 //*** VARIABLE LIST ***
   public class VariableList : IEnumerable
   {
-    Hashtable mList = new Hashtable();
+    // Kept in the order of adding, which is the order of the file.
+    OrderedDictionary mList = new OrderedDictionary();
 
     public int Count
     {
@@ -40,7 +42,7 @@ namespace Sytarix.Data
     {
       get
       {
-        if (mList.ContainsKey(name))
+        if (mList.Contains(name))
         {
           Variable	v = (Variable) (mList[name]);
           return v.Value;
@@ -52,7 +54,7 @@ namespace Sytarix.Data
 
     public void Add(string name, string value)
     {
-      if (mList.ContainsKey(name))
+      if (mList.Contains(name))
       {
 	      ((Variable)mList[name]).Value = value;
         return;		
@@ -66,7 +68,7 @@ namespace Sytarix.Data
 
     public void Add(Variable variable)
     {
-      if (mList.ContainsKey(variable.Name))
+      if (mList.Contains(variable.Name))
       {
         // A later variable with the same name replaces the earlier one, so with duplicate XML
         // entries the last one wins.
@@ -79,7 +81,7 @@ namespace Sytarix.Data
 
     public void Remove(string name)
     {
-      if (mList.ContainsKey(name))
+      if (mList.Contains(name))
       {
         mList.Remove(name);
       }		
@@ -87,7 +89,7 @@ namespace Sytarix.Data
 
     public void Remove(Variable variable)
     {
-      if (mList.ContainsKey(variable.Name))
+      if (mList.Contains(variable.Name))
       {
         mList.Remove(variable.Name);
       }
@@ -103,7 +105,7 @@ namespace Sytarix.Data
       XmlDocument doc = new XmlDocument();
       XmlNode node = doc.CreateElement("variables");
 		
-      // Hashtable order is unspecified, so the output order need not match the order of adding.
+      // Variables are written in the order they were added.
       foreach (Variable variable in mList.Values)
       {
         XmlNode varNode = variable.ToXmlNode();
@@ -236,9 +238,9 @@ namespace Sytarix.Data
                     return VersionField.Revision;
             }
 
-            // A missing, unknown or differently cased name such as "Build" gives Revision, not the
-            // Build default used by the field initialiser and Clear.
-            return VersionField.Revision;
+            // A missing, unknown or differently cased name such as "Build" gives the Build default
+            // used by the field initialiser and Clear.
+            return VersionField.Build;
         }
 
         private IncrementTiming GetTimingFromString(string timing)

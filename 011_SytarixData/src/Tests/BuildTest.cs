@@ -67,5 +67,29 @@ namespace Sytarix.Data.Tests
 			Assertion.AssertEquals("This.Rollback", b.RollbackInstructions[0].Command);
 			Assertion.AssertEquals("Environment.DeleteTempDir", b.CleanupInstructions[0].Command);
 		}
+
+		/// <summary>
+		/// A rollback step added to a build whose file had none is saved as rollback; variables and
+		/// parameters are saved in the order of the file.
+		/// </summary>
+		[Test]
+		public void SavedBuildKeepsItsListsAndOrder()
+		{
+			string variables = "<variables><variable name=\"ZETA\" value=\"z\" /><variable name=\"ALPHA\" value=\"a\" />" +
+				"<variable name=\"MID\" value=\"m\" /></variables>";
+			string parameters = "<parameters><parameter name=\"ZETA\" value=\"z\" /><parameter name=\"ALPHA\" value=\"a\" />" +
+				"<parameter name=\"MID\" value=\"m\" /></parameters>";
+			System.IO.File.WriteAllText("norollback.xml", "<build>" + variables + "<instructions><instruction displayname=\"step\" " +
+				"lib=\"Core\" cmd=\"WriteToLog\">" + parameters + "</instruction></instructions></build>");
+			Build b = new Build("norollback.xml");
+			b.RollbackInstructions.Add(new Instruction("undo"));
+			b.Save();
+
+			Build saved = new Build("norollback.xml");
+			Assertion.AssertEquals("step", saved.BuildInstructions[0].DisplayName);
+			Assertion.AssertEquals("undo", saved.RollbackInstructions[0].DisplayName);
+			Assertion.AssertEquals(variables, saved.Variables.ToString());
+			Assertion.AssertEquals(parameters, saved.BuildInstructions[0].Parameters.ToString());
+		}
 	}
 }
