@@ -14,7 +14,7 @@ namespace Sytarix.Interface
         public DoubleParamDef(string name, string description, string defaultValue, string category)
             : base(name, description, defaultValue, category) { }
         public DoubleParamDef(string name, string description)
-            : base(name, description, DateTime.Now.ToString()) { }
+            : base(name, description, "0") { }
 
 
         public DoubleParamDef(XmlNode node)

@@ -14,7 +14,7 @@ namespace Sytarix.Interface
         public IntParamDef(string name, string description, string defaultValue, string category)
             : base(name, description, defaultValue, category) { }
         public IntParamDef(string name, string description)
-            : base(name, description, DateTime.Now.ToString()) { }
+            : base(name, description, "0") { }
 
 
         public IntParamDef(XmlNode node)

@@ -108,6 +108,23 @@ namespace Sytarix.UI.Tests
 			Assert.AreEqual(new object[] { true }, mDirtyCalls.ToArray());
 		}
 
+		/// <summary>
+		/// As the editor fills a new step: from the command's definitions, whose defaults the grid
+		/// converts to the display type.
+		/// </summary>
+		[Test]
+		public void NumberDefaultsConvertToTheirDisplayType()
+		{
+			ParamDef[] defs = new ParamDef[] { new IntParamDef("Count", "a number"), new DoubleParamDef("Ratio", "a number") };
+			ParamPropertiesList list = new ParamPropertiesList(new DirtyCallback(Dirty));
+			list.SetParamList(defs);
+			list.Instruction = new Sytarix.Data.Instruction("step", "Lib", "Cmd", false, defs);
+			PropertyDescriptorCollection props = TypeDescriptor.GetProperties(list);
+
+			Assert.AreEqual(0, props["Count"].Converter.ConvertFrom(props["Count"].GetValue(list)));
+			Assert.AreEqual(0.0, props["Ratio"].Converter.ConvertFrom(props["Ratio"].GetValue(list)));
+		}
+
 		[Test]
 		public void MacroLibraryKeepsChoiceAndCustomParameters()
 		{
