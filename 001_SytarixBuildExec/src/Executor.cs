@@ -97,8 +97,8 @@ namespace Sytarix.BuildExec
 		}
 		
 		/// <summary>
-		/// Parameters are set on a shared command object from the library, so values from an
-		/// earlier use persist unless overwritten.
+		/// Parameters are set on a shared command object from the library, which is cleared first,
+		/// so a parameter the instruction leaves out has its default, not a value from an earlier use.
 		/// </summary>
 		public void ExecuteInstruction(ILogWriter logWriter, Instruction instruction)
 		{
@@ -108,6 +108,7 @@ namespace Sytarix.BuildExec
 			string instCmd = instruction.Command;
 			
 			ICommand objCmd = GetCommand(library, instCmd);
+			objCmd.Clear();
 			
 			foreach (Parameter param in instruction.Parameters)
 			{
