@@ -64,7 +64,7 @@ namespace Sytarix.BuildExec
 				Assembly assembly = Assembly.LoadFrom(filename);
 				foreach (Type t in assembly.GetExportedTypes())
 				{
-					if (!typeof(_LibraryDef).IsAssignableFrom(t) || t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null)
+					if (!_LibraryDef.CanCreate(t, typeof(_LibraryDef)))
 						continue;
 					_LibraryDef libDef = assembly.CreateInstance(t.FullName) as _LibraryDef;
 					if (libDef != null)

@@ -65,7 +65,7 @@ namespace Sytarix.Macro
 							// Only editor types that can be created are created; an interface, an
 							// abstract class or a type without a public parameterless constructor is
 							// passed over.
-							if (!typeof(ICustomEditor).IsAssignableFrom(t) || t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null)
+							if (!_LibraryDef.CanCreate(t, typeof(ICustomEditor)))
 								continue;
 							ICustomEditor customEditor = ass.CreateInstance(t.FullName) as ICustomEditor;
 							if (customEditor!=null)

@@ -72,6 +72,16 @@ namespace Sytarix.Interface
 		{
 			get { return mDescription; }
 		}
+
+		/// <summary>
+		/// Whether a type that a library exports is of the kind looked for (a command, an editor, a
+		/// library definition) and can be created: not abstract, with a public parameterless
+		/// constructor.
+		/// </summary>
+		public static bool CanCreate(Type type, Type kind)
+		{
+			return kind.IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null;
+		}
 	}
 
 	public class CommandFailedException : Exception

@@ -60,7 +60,7 @@ namespace Sytarix.UI.MacroEditor
                         // are passed over
                         foreach (Type type in types)
                         {
-                            if (!typeof(ICommand).IsAssignableFrom(type) || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null)
+                            if (!Sytarix.Interface._LibraryDef.CanCreate(type, typeof(ICommand)))
                                 continue;
                             ICommand cmd = assem.CreateInstance(type.FullName) as ICommand;
                             if (cmd != null)

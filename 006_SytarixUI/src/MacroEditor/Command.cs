@@ -2062,7 +2062,7 @@ namespace Sytarix.UI.MacroEditor
 								// LibraryItem.
 								foreach (Type t in types)
 								{
-									if (!typeof(Sytarix.Interface._LibraryDef).IsAssignableFrom(t) || t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null)
+									if (!Sytarix.Interface._LibraryDef.CanCreate(t, typeof(Sytarix.Interface._LibraryDef)))
 										continue;
 									Sytarix.Interface._LibraryDef libdef = (a.CreateInstance(t.FullName)) as Sytarix.Interface._LibraryDef;
 									if (libdef != null)
@@ -2091,6 +2091,10 @@ namespace Sytarix.UI.MacroEditor
 		}
 		private void ShowCommands(LibraryItem lib, ComboBox cbo)
 		{
+			// With no library there is no command: deselecting first lets the command's handler
+			// clear the parameters before the list is emptied.
+			if (lib == null)
+				cbo.SelectedIndex = -1;
 			cbo.Items.Clear();
 			if (lib != null)
 			{
@@ -2142,12 +2146,7 @@ namespace Sytarix.UI.MacroEditor
 				stpMain.Text = "Ready";
 			}
 			else
-			{
-				// No library, no command: the command's handler clears the parameters before its
-				// list is emptied.
-				this.cmbCmdCmd.SelectedIndex = -1;
 				ShowCommands(null, this.cmbCmdCmd);
-			}
 			CmdDirty = true;
 		}
 		private void cmbCleanupLib_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -2158,12 +2157,7 @@ namespace Sytarix.UI.MacroEditor
 				stpMain.Text = "Ready";
 			}
 			else
-			{
-				// No library, no command: the command's handler clears the parameters before its
-				// list is emptied.
-				this.cmbCleanupCmd.SelectedIndex = -1;
 				ShowCommands(null, this.cmbCleanupCmd);
-			}
 			CleanupDirty = true;
 		}
 		private void cmbFailLib_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -2174,12 +2168,7 @@ namespace Sytarix.UI.MacroEditor
 				stpMain.Text = "Ready";
 			}
 			else
-			{
-				// No library, no command: the command's handler clears the parameters before its
-				// list is emptied.
-				this.cmbFailCmd.SelectedIndex = -1;
 				ShowCommands(null, this.cmbFailCmd);
-			}
 			FailDirty = true;
 		}
 		private void cmbCmdCmd_SelectedIndexChanged(object sender, System.EventArgs e)

@@ -59,24 +59,19 @@ namespace SMTP.Tests
 			}
 		}
 
-		private static SendMail Mail(string to)
-		{
-			SendMail mail = new SendMail();
-			mail.SetParamValue("SMTPServer", "127.0.0.1");
-			mail.SetParamValue("FromAddress", "build@example.org");
-			mail.SetParamValue("ToAddressList", to);
-			return mail;
-		}
-
 		[Test]
 		public void MessageArrivesAtTheServer()
 		{
 			File.WriteAllText("attached.txt", "attachment body");
 			SmtpSink sink = new SmtpSink();
-			SendMail mail = Mail("a@example.org;b@example.org");
+			SendMail mail = new SendMail();
+			mail.SetParamValue("SMTPServer", "127.0.0.1");
+			mail.SetParamValue("FromAddress", "build@example.org");
+			mail.SetParamValue("ToAddressList", "a@example.org;b@example.org");
 			mail.SetParamValue("Subject", "Build done");
 			mail.SetParamValue("Body", "All steps ran.");
-			mail.SetParamValue("AttachmentList", "attached.txt");
+			// The blank part after the semicolon names no attachment.
+			mail.SetParamValue("AttachmentList", "attached.txt;");
 			mail.Execute(new TestLog());
 
 			string session = sink.Wait();
@@ -86,18 +81,6 @@ namespace SMTP.Tests
 			StringAssert.Contains("Subject: Build done", session);
 			StringAssert.Contains("All steps ran.", session);
 			StringAssert.Contains(Convert.ToBase64String(Encoding.ASCII.GetBytes("attachment body")), session);
-		}
-
-		[Test]
-		public void AttachmentListEndingInASemicolonSendsItsFile()
-		{
-			File.WriteAllText("listed.txt", "listed body");
-			SmtpSink sink = new SmtpSink();
-			SendMail mail = Mail("a@example.org");
-			mail.SetParamValue("AttachmentList", "listed.txt;");
-			mail.Execute(new TestLog());
-
-			StringAssert.Contains(Convert.ToBase64String(Encoding.ASCII.GetBytes("listed body")), sink.Wait());
 		}
 	}
 }

@@ -48,7 +48,7 @@ namespace Sytarix.UI.BuildEditor
 							// Other types, and types that can't be created, are passed over.
 							foreach(Type t in exported)
 							{
-									if(!typeof(Sytarix.Interface.ICommand).IsAssignableFrom(t) || t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null)
+									if(!Sytarix.Interface._LibraryDef.CanCreate(t, typeof(Sytarix.Interface.ICommand)))
 											continue;
 									Sytarix.Interface.ICommand cmd = asm.CreateInstance(t.FullName) as Sytarix.Interface.ICommand;
 									if(cmd != null)
