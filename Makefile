@@ -31,39 +31,39 @@ $(BIN):
 $(BIN)/libiomap.so: stubs/iomap/iomap.c | $(BIN)
 	gcc -shared -fPIC -O2 -o $@ $< -ldl
 
-$(IFACE): $(call src,012_SytarixInterface) | $(BIN)
+$(IFACE): $(call src,Sytarix.Interface) | $(BIN)
 	$(MCS) -target:library -out:$@ $(FORMS) $^
-$(DATA): $(call src,011_SytarixData) $(IFACE)
-	$(MCS) -target:library -out:$@ -r:System.Xml.dll -r:$(IFACE) $(call src,011_SytarixData)
-$(EXEC): $(call src,001_SytarixBuildExec) $(DATA)
-	$(MCS) -target:library -out:$@ -r:$(IFACE) -r:$(DATA) $(call src,001_SytarixBuildExec)
-$(MACRO): $(call src,007_SytarixMacro) $(EXEC)
-	$(MCS) -target:library -out:$@ $(FORMS) -r:$(IFACE) -r:$(DATA) -r:$(EXEC) $(call src,007_SytarixMacro)
+$(DATA): $(call src,Sytarix.Data) $(IFACE)
+	$(MCS) -target:library -out:$@ -r:System.Xml.dll -r:$(IFACE) $(call src,Sytarix.Data)
+$(EXEC): $(call src,Sytarix.BuildExec) $(DATA)
+	$(MCS) -target:library -out:$@ -r:$(IFACE) -r:$(DATA) $(call src,Sytarix.BuildExec)
+$(MACRO): $(call src,Sytarix.Macro) $(EXEC)
+	$(MCS) -target:library -out:$@ $(FORMS) -r:$(IFACE) -r:$(DATA) -r:$(EXEC) $(call src,Sytarix.Macro)
 
 UIRES = build/Sytarix.UI.MacroEditor.Command.resources
-$(UIRES): 006_SytarixUI/src/MacroEditor/Command.resx
+$(UIRES): Sytarix.UI/MacroEditor/Command.resx
 	mkdir -p build && resgen -usesourcepath $< $@
 UIREFS = $(FORMS) -r:$(IFACE) -r:$(DATA) -r:$(MACRO)
-$(UI): $(call src,006_SytarixUI) $(call src,013_SytarixUI) $(MACRO) $(UIRES)
-	$(MCS) -target:library -out:$@ $(UIREFS) -resource:$(UIRES) $(call src,006_SytarixUI) $(call src,013_SytarixUI)
+$(UI): $(call src,Sytarix.UI) $(MACRO) $(UIRES)
+	$(MCS) -target:library -out:$@ $(UIREFS) -resource:$(UIRES) $(call src,Sytarix.UI)
 
-$(BIN)/SytarixBuildExec.exe: 001_SytarixBuildExec/src/BuildExecStart.cs $(UI) $(EXEC)
+$(BIN)/SytarixBuildExec.exe: Sytarix.BuildExec/BuildExecStart.cs $(UI) $(EXEC)
 	$(MCS) -target:exe -out:$@ $(UIREFS) -r:$(EXEC) -r:$(UI) $<
-$(BIN)/SytarixMacroEditor.exe: 006_SytarixUI/src/MacroEditor/MacroEditorStart.cs $(UI)
+$(BIN)/SytarixMacroEditor.exe: Sytarix.UI/MacroEditor/MacroEditorStart.cs $(UI)
 	$(MCS) -target:winexe -out:$@ $(UIREFS) -r:$(UI) $<
-$(BIN)/SytarixLibraries.xml: 001_SytarixBuildExec/SytarixLibraries.xml | $(BIN)
+$(BIN)/SytarixLibraries.xml: Sytarix.BuildExec/SytarixLibraries.xml | $(BIN)
 	cp $< $@
 
 # The command libraries: part folder, assembly, extra references.
 LIBREFS_Compression = -r:$(ZIPLIB)
 LIBREFS_SMTP        = -r:System.Web.dll
-$(BIN)/Core.dll:        DIR = 004_Core
-$(BIN)/FileSystem.dll:  DIR = 005_FileSystem
-$(BIN)/Compression.dll: DIR = 002_Compression
-$(BIN)/DotNet.dll:      DIR = 003_DotNet
-$(BIN)/NUnit.dll:       DIR = 008_NUnit
-$(BIN)/SMTP.dll:        DIR = 009_SMTP
-$(BIN)/VStudio.dll:     DIR = 010_VStudio
+$(BIN)/Core.dll:        DIR = Core
+$(BIN)/FileSystem.dll:  DIR = FileSystem
+$(BIN)/Compression.dll: DIR = Compression
+$(BIN)/DotNet.dll:      DIR = DotNet
+$(BIN)/NUnit.dll:       DIR = NUnit
+$(BIN)/SMTP.dll:        DIR = SMTP
+$(BIN)/VStudio.dll:     DIR = VStudio
 .SECONDEXPANSION:
 $(LIBS): $$(call src,$$(DIR)) $(IFACE)
 	$(MCS) -target:library -out:$@ $(FORMS) -r:$(IFACE) $(LIBREFS_$(basename $(notdir $@))) $(call src,$(DIR))
@@ -74,18 +74,18 @@ TESTDLLS = build/tests/Sytarix.BuildExec.Tests.dll build/tests/Sytarix.Data.Test
            build/tests/DotNet.Tests.dll build/tests/Compression.Tests.dll build/tests/NUnit.Tests.dll \
            build/tests/SMTP.Tests.dll build/tests/VStudio.Tests.dll build/tests/Sytarix.UI.Tests.dll
 TESTREFS = $(UIREFS) -r:$(EXEC) -r:$(UI) -r:System.Web.dll -r:$(ZIPLIB)
-build/tests/Sytarix.Data.Tests.dll: TDIR = 011_SytarixData
+build/tests/Sytarix.Data.Tests.dll: TDIR = Sytarix.Data
 build/tests/Sytarix.Data.Tests.dll: TESTREFS = -r:System.Xml.dll -r:$(IFACE)
-build/tests/Sytarix.BuildExec.Tests.dll: TDIR = 001_SytarixBuildExec
+build/tests/Sytarix.BuildExec.Tests.dll: TDIR = Sytarix.BuildExec
 build/tests/Sytarix.BuildExec.Tests.dll: TESTREFS += -r:$(BIN)/SytarixBuildExec.exe
-build/tests/Core.Tests.dll:         TDIR = 004_Core
-build/tests/FileSystem.Tests.dll:   TDIR = 005_FileSystem
-build/tests/DotNet.Tests.dll:       TDIR = 003_DotNet
-build/tests/Compression.Tests.dll:  TDIR = 002_Compression
-build/tests/NUnit.Tests.dll:        TDIR = 008_NUnit
-build/tests/SMTP.Tests.dll:         TDIR = 009_SMTP
-build/tests/VStudio.Tests.dll:      TDIR = 010_VStudio
-build/tests/Sytarix.UI.Tests.dll:   TDIR = 006_SytarixUI 013_SytarixUI
+build/tests/Core.Tests.dll:         TDIR = Core
+build/tests/FileSystem.Tests.dll:   TDIR = FileSystem
+build/tests/DotNet.Tests.dll:       TDIR = DotNet
+build/tests/Compression.Tests.dll:  TDIR = Compression
+build/tests/NUnit.Tests.dll:        TDIR = NUnit
+build/tests/SMTP.Tests.dll:         TDIR = SMTP
+build/tests/VStudio.Tests.dll:      TDIR = VStudio
+build/tests/Sytarix.UI.Tests.dll:   TDIR = Sytarix.UI
 build/tests/Sytarix.UI.Tests.dll:   TESTREFS = $(UIREFS) -resource:$(UIRES)
 $(TESTDLLS): $$(call src,$$(TDIR)) $$(call tests,$$(TDIR)) $(wildcard stubs/nunit-test/*.cs tests/*.cs) $(LIBS) $(UI) $(BIN)/SytarixBuildExec.exe
 	mkdir -p build/tests && $(MCS) -target:library -out:$@ -r:$(NUNIT) $(TESTREFS) $(call src,$(TDIR)) $(call tests,$(TDIR)) \
