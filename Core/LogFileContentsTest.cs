@@ -4,7 +4,7 @@ using NUnit.Framework;
 namespace Core
 {
     [TestFixture]
-    public class WriteFileContentsToLogTest
+    public class LogFileContentsTest
     {
         /// <summary>
         /// Writes a real file in the working folder.
