@@ -402,7 +402,7 @@ namespace Sytarix.UI.MacroEditor
 			this.lblCmd.TabIndex = 19;
 			this.lblCmd.Text = "Command Instructions";
 			this.lblCmd.TextAlign = System.Drawing.ContentAlignment.TopCenter;
-			this.lblCmd.Click += new System.EventHandler(this.picBuild_Click);
+			this.lblCmd.Click += new System.EventHandler(this.picCmd_Click);
 			this.lblCmd.MouseEnter += new System.EventHandler(this.HighlightLabel_MouseEnter);
 			// 
 			// lblCmdSetup
@@ -413,7 +413,7 @@ namespace Sytarix.UI.MacroEditor
 			this.lblCmdSetup.TabIndex = 18;
 			this.lblCmdSetup.Text = "Command Setup";
 			this.lblCmdSetup.TextAlign = System.Drawing.ContentAlignment.TopCenter;
-			this.lblCmdSetup.Click += new System.EventHandler(this.picBuildSetup_Click);
+			this.lblCmdSetup.Click += new System.EventHandler(this.picCmdSetup_Click);
 			this.lblCmdSetup.MouseEnter += new System.EventHandler(this.HighlightLabel_MouseEnter);
 			// 
 			// picCleanup
@@ -449,7 +449,7 @@ namespace Sytarix.UI.MacroEditor
 			this.picCmd.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
 			this.picCmd.TabIndex = 15;
 			this.picCmd.TabStop = false;
-			this.picCmd.Click += new System.EventHandler(this.picBuild_Click);
+			this.picCmd.Click += new System.EventHandler(this.picCmd_Click);
 			this.picCmd.MouseEnter += new System.EventHandler(this.Highlight_MouseEnter);
 			// 
 			// picCmdSetup
@@ -462,7 +462,7 @@ namespace Sytarix.UI.MacroEditor
 			this.picCmdSetup.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
 			this.picCmdSetup.TabIndex = 14;
 			this.picCmdSetup.TabStop = false;
-			this.picCmdSetup.Click += new System.EventHandler(this.picBuildSetup_Click);
+			this.picCmdSetup.Click += new System.EventHandler(this.picCmdSetup_Click);
 			this.picCmdSetup.MouseEnter += new System.EventHandler(this.Highlight_MouseEnter);
 			// 
 			// lblCurrView
@@ -1497,11 +1497,11 @@ namespace Sytarix.UI.MacroEditor
 				mCurrentPanel = panel;
 			}
 		}
-		private void picBuild_Click(object sender, EventArgs e)
+		private void picCmd_Click(object sender, EventArgs e)
 		{
 			ShowPanel(pnlCmd, lblCmd.Text);
 		}
-		private void picBuildSetup_Click(object sender, EventArgs e)
+		private void picCmdSetup_Click(object sender, EventArgs e)
 		{
 			ShowPanel(pnlCmdSetup, lblCmdSetup.Text);
 		}
@@ -1774,15 +1774,15 @@ namespace Sytarix.UI.MacroEditor
 				this.EnableRemoveButton((ListBox)sender, cmdRemoveClean);
 				cmdCleanupUp.Enabled = true;
 				cmdCleanupDown.Enabled = true;
-				Sytarix.Data.Instruction szSelInst = (Sytarix.Data.Instruction)((ListBox)sender).SelectedItem;
+				Sytarix.Data.Instruction selInst = (Sytarix.Data.Instruction)((ListBox)sender).SelectedItem;
 				mCleanupProps.Instruction = new Sytarix.Data.Instruction();
-				SynchCombo(this.cmbCleanupLib, szSelInst.Library);
-				SynchCombo(this.cmbCleanupCmd, szSelInst.Command);
-				mCleanupProps.Instruction.DisplayName = szSelInst.DisplayName;
-				mCleanupProps.Instruction.IgnoreFail = szSelInst.IgnoreFail;
-				mCleanupProps.SynchronizeParamValues(szSelInst.Parameters);
+				SynchCombo(this.cmbCleanupLib, selInst.Library);
+				SynchCombo(this.cmbCleanupCmd, selInst.Command);
+				mCleanupProps.Instruction.DisplayName = selInst.DisplayName;
+				mCleanupProps.Instruction.IgnoreFail = selInst.IgnoreFail;
+				mCleanupProps.SynchronizeParamValues(selInst.Parameters);
 				pgCleanup.SelectedObject = mCleanupProps;
-				txtCleanupDisplayName.Text = szSelInst.DisplayName;
+				txtCleanupDisplayName.Text = selInst.DisplayName;
 				EnableCleanProperties(true);
 			}
 			else
@@ -1809,24 +1809,24 @@ namespace Sytarix.UI.MacroEditor
 				this.EnableRemoveButton((ListBox)sender, cmdRemoveCmd);
 				cmdCmdUp.Enabled = true;
 				cmdCmdDown.Enabled = true;
-				Sytarix.Data.Instruction szSelInst = (Sytarix.Data.Instruction)((ListBox)sender).SelectedItem;
+				Sytarix.Data.Instruction selInst = (Sytarix.Data.Instruction)((ListBox)sender).SelectedItem;
 				// A step without a command gets no Instruction built for it below, so it starts from
 				// an empty one, not from the one last loaded or applied.
 				mCmdProps.Instruction = new Sytarix.Data.Instruction();
 				// The library must be synced first: its change handler refills the command combo,
 				// so syncing the command before it would search the wrong list.
-				SynchCombo(this.cmbCmdLib, szSelInst.Library);
-				SynchCombo(this.cmbCmdCmd, szSelInst.Command);
+				SynchCombo(this.cmbCmdLib, selInst.Library);
+				SynchCombo(this.cmbCmdCmd, selInst.Command);
 				// These copies must come after SynchCombo. Selecting a command builds a fresh
 				// Instruction in mCmdProps from the command's parameter definitions and whatever
 				// display name is still in the text box, so the stored values are laid back over
 				// it here.
-				mCmdProps.Instruction.DisplayName = szSelInst.DisplayName;
-				mCmdProps.Instruction.IgnoreFail = szSelInst.IgnoreFail;
-				mCmdProps.SynchronizeParamValues(szSelInst.Parameters);
+				mCmdProps.Instruction.DisplayName = selInst.DisplayName;
+				mCmdProps.Instruction.IgnoreFail = selInst.IgnoreFail;
+				mCmdProps.SynchronizeParamValues(selInst.Parameters);
 				pgCmd.SelectedObject = mCmdProps;
-				txtCmdDisplayName.Text = szSelInst.DisplayName;
-				chkCmdIgnoreFail.Checked = szSelInst.IgnoreFail;
+				txtCmdDisplayName.Text = selInst.DisplayName;
+				chkCmdIgnoreFail.Checked = selInst.IgnoreFail;
 				EnableCmdProperties(true);
 			}
 			else
@@ -1851,15 +1851,15 @@ namespace Sytarix.UI.MacroEditor
 				this.EnableRemoveButton((ListBox)sender, cmdRemoveFail);
 				cmdFailUp.Enabled = true;
 				cmdFailDown.Enabled = true;
-				Sytarix.Data.Instruction szSelInst = (Sytarix.Data.Instruction)((ListBox)sender).SelectedItem;
+				Sytarix.Data.Instruction selInst = (Sytarix.Data.Instruction)((ListBox)sender).SelectedItem;
 				mFailProps.Instruction = new Sytarix.Data.Instruction();
-				SynchCombo(this.cmbFailLib, szSelInst.Library);
-				SynchCombo(this.cmbFailCmd, szSelInst.Command);
-				mFailProps.Instruction.DisplayName = szSelInst.DisplayName;
-				mFailProps.Instruction.IgnoreFail = szSelInst.IgnoreFail;
-				mFailProps.SynchronizeParamValues(szSelInst.Parameters);
+				SynchCombo(this.cmbFailLib, selInst.Library);
+				SynchCombo(this.cmbFailCmd, selInst.Command);
+				mFailProps.Instruction.DisplayName = selInst.DisplayName;
+				mFailProps.Instruction.IgnoreFail = selInst.IgnoreFail;
+				mFailProps.SynchronizeParamValues(selInst.Parameters);
 				pgFail.SelectedObject = mFailProps;
-				txtFailDisplayName.Text = szSelInst.DisplayName;
+				txtFailDisplayName.Text = selInst.DisplayName;
 				EnableFailProperties(true);
 			}
 			else
@@ -2000,7 +2000,7 @@ namespace Sytarix.UI.MacroEditor
 			cmbCleanupLib.Items.Clear();
 
 			// Open the sytarix library document
-			string appPath = (AppDomain.CurrentDomain.SetupInformation.ApplicationBase);
+			string appPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
 			string szSytarixLibs = appPath + "SytarixLibraries.xml";
 			XmlDocument doc = new XmlDocument();
 			// With no resolver, no external DTDs or entities are fetched while reading the file.
@@ -2175,7 +2175,6 @@ namespace Sytarix.UI.MacroEditor
 		{
 			if (cmbCmdCmd.SelectedIndex != -1)
 			{
-				string displayName = txtCmdDisplayName.Text;
 				// A command can only be picked from a list that ShowCommands filled from the
 				// selected library, so a library is selected whenever this branch runs.
 				string sLib = ((NamedComboBoxItem)cmbCmdLib.SelectedItem).Name;
@@ -2202,7 +2201,6 @@ namespace Sytarix.UI.MacroEditor
 		{
 			if(cmbCleanupCmd.SelectedIndex != -1)
 			{
-				string displayName = txtCleanupDisplayName.Text;
 				string sLib = ((NamedComboBoxItem)cmbCleanupLib.SelectedItem).Name;
 				Sytarix.Interface.ICommand sCmd = ((CommandItem)cmbCleanupCmd.SelectedItem).Command;
 				mCleanupProps.SetParamList(sCmd.ParameterDefs);
@@ -2226,7 +2224,6 @@ namespace Sytarix.UI.MacroEditor
 		{
 			if(cmbFailCmd.SelectedIndex != -1)
 			{
-				string displayName = txtFailDisplayName.Text;
 				string sLib = ((NamedComboBoxItem)cmbFailLib.SelectedItem).Name;
 				Sytarix.Interface.ICommand sCmd = ((CommandItem)cmbFailCmd.SelectedItem).Command;
 				mFailProps.SetParamList(sCmd.ParameterDefs);
