@@ -131,15 +131,14 @@ namespace VStudio
 		/// </summary>
 		public void Execute(ILogWriter writer)
 		{
-         string IDEPath = mIDEPath;
          // Each value is quoted so that paths and configuration names containing spaces reach the
          // builder as single arguments.
-         string Tasks = "/build " + QuoteArg(mConfigName) + " /out " + QuoteArg(mOutputFile) + " /nologo " + QuoteArg(mSolutionFile);
+         string arguments = "/build " + QuoteArg(mConfigName) + " /out " + QuoteArg(mOutputFile) + " /nologo " + QuoteArg(mSolutionFile);
 
          System.Diagnostics.Process proc = new System.Diagnostics.Process();
          proc.StartInfo.RedirectStandardOutput = false;
-         proc.StartInfo.FileName = IDEPath;
-         proc.StartInfo.Arguments = Tasks;
+         proc.StartInfo.FileName = mIDEPath;
+         proc.StartInfo.Arguments = arguments;
          // With UseShellExecute the output cannot be redirected, so the /out log file is the only
          // source of build results.
          proc.StartInfo.UseShellExecute = true;
@@ -213,22 +212,22 @@ namespace VStudio
             if (index >= 0)
             {
                // The offset of 7 skips the length of "Build: " so that only the counts remain.
-               string xx = txt.Substring(index + 7);
+               string counts = txt.Substring(index + 7);
                // Line breaks and tabs become spaces, so a count followed by later lines still
                // reduces to words that Trim can strip from the ends.
-               xx = xx.Replace("\r", " ");
-               xx = xx.Replace("\n", " ");
-               xx = xx.Replace("\t", " ");
+               counts = counts.Replace("\r", " ");
+               counts = counts.Replace("\n", " ");
+               counts = counts.Replace("\t", " ");
 
-               string[] NumSignificant = xx.Split(',');
-               foreach (string tmpStr in NumSignificant)
+               string[] segments = counts.Split(',');
+               foreach (string segment in segments)
                {
                   // Only a comma-separated segment containing "failed" after its first character
                   // is parsed. The first such segment decides the result, so " 2 succeeded, 1
                   // failed, 0 skipped" yields 1 and fails the build.
-                  if (tmpStr.IndexOf("failed") > 0)
+                  if (segment.IndexOf("failed") > 0)
                   {
-                     string strval = tmpStr.Replace("failed", "").Trim();
+                     string strval = segment.Replace("failed", "").Trim();
                      if (strval.Length > 0)
                      {
                         // A segment such as "1 failed ... next line" leaves extra words after
