@@ -73,8 +73,7 @@ namespace Sytarix.BuildExec
 		
 		private string PreprocessParamValue(string value)
 		{
-			string rval;
-			rval = value;
+			string rval = value;
 			
 			foreach (Sytarix.Data.Variable variable in this.Variables)
 				rval = rval.Replace("%" + variable.Name + "%", variable.Value);
@@ -104,10 +103,7 @@ namespace Sytarix.BuildExec
 		{
 			this.logProxy.Writer = logWriter;
 			
-			string library = instruction.Library;
-			string instCmd = instruction.Command;
-			
-			ICommand objCmd = GetCommand(library, instCmd);
+			ICommand objCmd = GetCommand(instruction.Library, instruction.Command);
 			objCmd.Clear();
 			
 			foreach (Parameter param in instruction.Parameters)

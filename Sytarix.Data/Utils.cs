@@ -37,8 +37,7 @@ namespace Sytarix.Data
 		{
 			if (node != null && node.Attributes[name] != null)
 			{
-				string res = node.Attributes[name].Value;
-				return res;
+				return node.Attributes[name].Value;
 			}
 			return defVal;
 		}

@@ -58,16 +58,15 @@ namespace Sytarix.Macro
 					// assemblies. The check is case-sensitive.
 					if( File.Exists(fileName) && !fileName.EndsWith(".vmf") && !fileName.EndsWith(".xml") )
 					{
-						Assembly ass = Assembly.LoadFrom(fileName);
-						Type[] assTypes = ass.GetExportedTypes();
-						foreach(Type t in assTypes)
+						Assembly assembly = Assembly.LoadFrom(fileName);
+						foreach(Type t in assembly.GetExportedTypes())
 						{
 							// Only editor types that can be created are created; an interface, an
 							// abstract class or a type without a public parameterless constructor is
 							// passed over.
 							if (!_LibraryDef.CanCreate(t, typeof(ICustomEditor)))
 								continue;
-							ICustomEditor customEditor = ass.CreateInstance(t.FullName) as ICustomEditor;
+							ICustomEditor customEditor = assembly.CreateInstance(t.FullName) as ICustomEditor;
 							if (customEditor!=null)
 							{
 								// Hashtable.Add throws when the key already exists, so two enabled
