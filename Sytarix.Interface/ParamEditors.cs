@@ -66,8 +66,3 @@ namespace Sytarix.Interface
 		}
 	}
 }
-
-namespace Sytarix.Interface.UI
-{
-	public delegate void DirtyCallback(bool dirty);
-}

@@ -1,0 +1,4 @@
+namespace Sytarix.Interface.UI
+{
+	public delegate void DirtyCallback(bool dirty);
+}
